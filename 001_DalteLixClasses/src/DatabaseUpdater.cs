@@ -134,8 +134,8 @@ namespace DalteLix.Classes
             //set to default value
             string defaultPassesSql = "UPDATE Parameters SET SupportPassword = @supportPassword, AuthPassword = @authPassword";
             SQLiteCommand defaultPassesCmd = new SQLiteCommand(defaultPassesSql, _conn);
-            defaultPassesCmd.Parameters.Add(new SQLiteParameter("@supportPassword", "<SUPPORT_PASSWORD_HASH>"));
-            defaultPassesCmd.Parameters.Add(new SQLiteParameter("@authPassword", "<AUTH_PASSWORD_HASH>"));
+            defaultPassesCmd.Parameters.Add(new SQLiteParameter("@supportPassword", "442FCA0545450F3C235E212BE47C170C6A6BB1907A2B4FCF7A14E63D4C7A8CB8"));
+            defaultPassesCmd.Parameters.Add(new SQLiteParameter("@authPassword", "27FF920743CD1788B10E4483AEDB2B5300D1A761D4694D29D535CEF5EE4DD3CB"));
             defaultPassesCmd.ExecuteNonQuery();
         }
 
@@ -155,8 +155,8 @@ namespace DalteLix.Classes
             // rows exist.
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@zalvoviaClientID", EnumZalvoviaClient.PropertyApp));
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@description", "Zalvovia Property App"));
-            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authID", "<PROPERTY_APP_AUTH_ID>"));
-            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authSecret", "<PROPERTY_APP_AUTH_SECRET>"));
+            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authID", "9E37918803D71BBA38A9A0BDD0A467273853107C555169F7C88EE1E3AFE48CCA"));
+            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authSecret", "851AB01E15DE652F96EA5E95BCDCC6A465BACB3CE76A40946C2586CE1B6BC605"));
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@hasZalvoviaDB", Convert.ToInt32(true)));
             insertZalvoviaClientCmd.ExecuteNonQuery();
 
@@ -164,8 +164,8 @@ namespace DalteLix.Classes
             insertZalvoviaClientCmd = new SQLiteCommand(insertZalvoviaClientSql, _conn);
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@zalvoviaClientID", EnumZalvoviaClient.InvoicingApp));
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@description", "Zalvovia Invoicing App"));
-            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authID", "<INVOICING_APP_AUTH_ID>"));
-            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authSecret", "<INVOICING_APP_AUTH_SECRET>"));
+            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authID", "34DBAA07B0B85569CF8FF4A598DE3978E72EA3978B499D51A07EAC9F9DE9D8A8"));
+            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authSecret", "15D624FE9A2BACA908B8F503D04FDC942727591DEF2BBD638548D73086DA4BF6"));
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@hasZalvoviaDB", Convert.ToInt32(false)));
             insertZalvoviaClientCmd.ExecuteNonQuery();
 
@@ -173,8 +173,8 @@ namespace DalteLix.Classes
             insertZalvoviaClientCmd = new SQLiteCommand(insertZalvoviaClientSql, _conn);
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@zalvoviaClientID", EnumZalvoviaClient.RelationsApp));
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@description", "Zalvovia Relations App"));
-            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authID", "<RELATIONS_APP_AUTH_ID>"));
-            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authSecret", "<RELATIONS_APP_AUTH_SECRET>"));
+            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authID", "CDC24E70F6F0B0BBA6F472BE184D72A2976B4108610D4F312036EA9B50D127ED"));
+            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authSecret", "8AEACF08448E34DFA1B52C971043C6084571E06D895F8D48425E56E6E3BB8A6D"));
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@hasZalvoviaDB", Convert.ToInt32(true)));
             insertZalvoviaClientCmd.ExecuteNonQuery();
         }
@@ -289,8 +289,8 @@ namespace DalteLix.Classes
             SQLiteCommand insertZalvoviaClientCmd = new SQLiteCommand(insertZalvoviaClientSql, _conn);
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@zalvoviaClientID", EnumZalvoviaClient.TicketSystem));
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@description", "Zalvovia Ticket System"));
-            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authID", "<TICKET_SYSTEM_AUTH_ID>"));
-            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authSecret", "<TICKET_SYSTEM_AUTH_SECRET>"));
+            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authID", "8CDA617E3B1503A0F4F0EEE29F080535573C1A1D286F7694F2724996ECA2260D"));
+            insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@authSecret", "1F7F8C737375D26B57BDA7DD174874BB2DAB223ADA8207D85A3CC5F69D780D65"));
             insertZalvoviaClientCmd.Parameters.Add(new SQLiteParameter("@hasZalvoviaDB", Convert.ToInt32(true)));
             insertZalvoviaClientCmd.ExecuteNonQuery();
         }

@@ -12,7 +12,7 @@ namespace DalteLix.Classes
     {
         // Use this base64-encoded key for encrypting and decrypting all
         // (so DON'T CHANGE it once things are already encrypted, or they will become unreadable).
-        private const string _key = "<ENCRYPTION_KEY_BASE64>";
+        private const string _key = "Hx63+XKuMemusFApgGP3RXK20XPD/ApKf/WD79L3Jjw=";
         /// <summary>
         /// One provider instance is shared by every call, and each call sets its Key and IV, so an
         /// instance must not be used from several threads at once.

@@ -382,7 +382,7 @@ namespace MelvaLin
         private void LoadZalvoviaDataSets()
         {
             ZalvoviaDataSetsTable zalvoviaDataSetTable = new ZalvoviaDataSetsTable();
-            this._zalvoviaDataSets = zalvoviaDataSetTable.GetAllZalvoviaDataSets(EnumZalvoviaClient.All);
+            this._zalvoviaDataSets = zalvoviaDataSetTable.GetAllZalvoviaDataSets(EnumZalvoviaClient.None);
             lvwDataSets.Items.Clear();
 
             if (_zalvoviaDataSets.Count > 0)

@@ -1,6 +1,6 @@
 using System.Data;
 
-namespace MelvaLin.Classes
+namespace CaldeZo.Classes
 {
     /// <summary>
     /// Holds a named value with its SqlDbType; the constructor stores the arguments unchecked.

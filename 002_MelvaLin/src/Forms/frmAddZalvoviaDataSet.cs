@@ -294,8 +294,8 @@ namespace MelvaLin.Forms
 
         private void ChangeCorrespondenceControlStatus()
         {
-            // The correspondence group appears only for ZalvoviaRelations.
-            bool enabled = (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.ZalvoviaRelations);
+            // The correspondence group appears only for RelationsApp.
+            bool enabled = (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp);
             txtCorrPath.Text = "";
             
             if (enabled) //Nov Rel
@@ -342,7 +342,7 @@ namespace MelvaLin.Forms
             if (isValid && _zalvoviaClient.HasZalvoviaDB)
             {
                 isValid = ValidateZalvoviaConnection();
-                if (isValid && _zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.ZalvoviaRelations)
+                if (isValid && _zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp)
                     isValid = ValidateCorrespondencePath();
             }
 
@@ -444,7 +444,7 @@ namespace MelvaLin.Forms
         {
             bool isValid = true;
 
-            if (this._zalvoviaClient.HasZalvoviaDB && this._zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.ZalvoviaRelations && this.txtCorrPath.Text.Trim() == "")
+            if (this._zalvoviaClient.HasZalvoviaDB && this._zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp && this.txtCorrPath.Text.Trim() == "")
             {
                 isValid = false;
                 MessageBox.Show("Please select a valid Zalvovia Relations correspondence folder.", "Zalvovia Web API Config", MessageBoxButtons.OK, MessageBoxIcon.Warning);                
@@ -535,9 +535,9 @@ namespace MelvaLin.Forms
         {
             bool isValid = true;
 
-            // Prospects page size matters only for ZalvoviaRelations. For other clients it is saved
+            // Prospects page size matters only for RelationsApp. For other clients it is saved
             // as 100.
-            if (_zalvoviaClient.HasZalvoviaDB && _zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.ZalvoviaRelations)
+            if (_zalvoviaClient.HasZalvoviaDB && _zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp)
             {
                 int pageSize;
                 isValid = int.TryParse(txtProspPageSize.Text, out pageSize);
@@ -623,7 +623,7 @@ namespace MelvaLin.Forms
                         MessageBox.Show("The Dataset contains invalid Zalvovia Connection Settings. Please enter a valid Server Name, Username and Password, and select the Zalvovia Database again.", "Zalvovia Web API Config", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     
-                    if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.ZalvoviaRelations)
+                    if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp)
                     {
                         // This is called again because ResetForm laid out the form for client 0.
                         // It clears txtCorrPath, so the stored path is assigned after it.
@@ -663,7 +663,7 @@ namespace MelvaLin.Forms
 
                 this.txtCustPageSize.Text = Convert.ToString(CurrentDataSet.CustomersPageSize);
                 this.txtSuppPageSize.Text = Convert.ToString(CurrentDataSet.SuppliersPageSize);
-                if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.ZalvoviaRelations)
+                if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp)
                 {
                     // This resets the text to "100", so the stored value must be assigned after
                     // it.
@@ -727,14 +727,14 @@ namespace MelvaLin.Forms
 
         /// <summary>
         /// Evolution settings are editable only with the Evolution interface, and then only for
-        /// EvolutionGeneral or for a client without an Zalvovia database.
+        /// TicketSystem or for a client without an Zalvovia database.
         /// </summary>
         private bool AllowEditEvoConnInfo()
         {
             bool allow = false;
             if (cboTPInterface.SelectedIndex == 1)
             {
-                if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.EvolutionGeneral)
+                if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.TicketSystem)
                     allow = true;
                 else
                     allow = (_zalvoviaClient.HasZalvoviaDB == false);
@@ -746,7 +746,7 @@ namespace MelvaLin.Forms
         {
             bool allow = false;
             if (cboTPInterface.SelectedIndex == 2)
-                allow = _zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.EvolutionGeneral;
+                allow = _zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.TicketSystem;
             return allow;
         }
 
@@ -775,7 +775,7 @@ namespace MelvaLin.Forms
                 CurrentDataSet.DatabaseName = "";
             }
 
-            if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.ZalvoviaRelations)
+            if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp)
                 CurrentDataSet.CorrespondencePath = this.txtCorrPath.Text.Trim().TrimEnd(new char[] { '\\' }) + "\\";
             else
                 CurrentDataSet.CorrespondencePath = "";
@@ -800,7 +800,7 @@ namespace MelvaLin.Forms
 
             CurrentDataSet.CustomersPageSize = Convert.ToInt16(this.txtCustPageSize.Text);
             CurrentDataSet.SuppliersPageSize = Convert.ToInt16(this.txtSuppPageSize.Text);
-            if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.ZalvoviaRelations)
+            if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp)
                 CurrentDataSet.ProspectPageSize = Convert.ToInt16(this.txtProspPageSize.Text);
             else
                 CurrentDataSet.ProspectPageSize = 100;
@@ -837,7 +837,7 @@ namespace MelvaLin.Forms
 
         private void ChangeProspectPageSizeStatus()
         {
-            bool enabled = (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.ZalvoviaRelations);
+            bool enabled = (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp);
             // The text always resets to 100, even when the box stays enabled.
             this.txtProspPageSize.Text = "100";
             this.lblProspectPageSize.Enabled = enabled;

@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using DalteLix.Classes;
+using CaldeZo.Classes;
 using MelvaLin.Classes;
 
 namespace MelvaLin.Forms

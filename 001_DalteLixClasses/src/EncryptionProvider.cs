@@ -94,20 +94,21 @@ namespace DalteLix.Classes
             byte[] contact = new byte[full.Length - iv.Length];
             Array.Copy(full, iv.Length, contact, 0, contact.Length);
 
-            using (var decryptor = _Provider.CreateDecryptor(Key, iv))
-            using (var sr = new StreamReader(new CryptoStream(new MemoryStream(contact), decryptor, CryptoStreamMode.Read)))
+            try
             {
-                try
+                using (var decryptor = _Provider.CreateDecryptor(Key, iv))
+                using (var sr = new StreamReader(new CryptoStream(new MemoryStream(contact), decryptor, CryptoStreamMode.Read)))
                 {
-                    // Only padding or key errors raised while reading become the string "fail"; a
-                    // bad base64 string throws earlier, in ConvertToByteArray.
+                    // Only padding or key errors raised while reading, or again while the stream
+                    // closes, become the string "fail"; a bad base64 string throws earlier, in
+                    // ConvertToByteArray.
                     return sr.ReadToEnd();
                 }
-                catch (CryptographicException ex)
-                {
-                    Console.WriteLine(ex.Message);
-                    return "fail";
-                }
+            }
+            catch (CryptographicException ex)
+            {
+                Console.WriteLine(ex.Message);
+                return "fail";
             }
         }
     }

@@ -63,7 +63,9 @@ namespace ZalvoviaWebAPI.Tests
                     }
                     else if (answer != null)
                     {
-                        answer(f);
+                        // Posted rather than run inside the tick, so that a message box it shows is
+                        // answered by the next ticks.
+                        f.BeginInvoke(answer, f);
                     }
                     else
                     {

@@ -28,6 +28,24 @@ namespace ZalvoviaWebAPI.Tests
             Get<Button>(form, button).PerformClick();
         }
 
+        /// <summary>A click on a control that has no PerformClick: a combo box or a check box.</summary>
+        public static void ClickOn(Form form, string control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<Control>(form, control), new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>The items of a combo box, as shown.</summary>
+        public static string[] Items(Form form, string comboBox)
+        {
+            return Get<ComboBox>(form, comboBox).Items.Cast<object>().Select(i => i.ToString()).ToArray();
+        }
+
+        public static void Choose(Form form, string comboBox, string item)
+        {
+            ComboBox combo = Get<ComboBox>(form, comboBox);
+            combo.SelectedIndex = combo.Items.IndexOf(item);
+        }
+
         public static void Type(Form form, string textBox, string text)
         {
             Get<TextBox>(form, textBox).Text = text;

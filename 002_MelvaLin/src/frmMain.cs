@@ -362,9 +362,10 @@ namespace MelvaLin
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            // Exits the whole application, since the message loop started in Main belongs to
-            // frmLogin, not to this form.
-            Application.Exit();
+            // Closes this dialog only: frmLogin, which owns the message loop started in Main,
+            // then calls Application.Exit. Under Mono an Exit from inside this modal dialog ends
+            // only the dialog's loop and leaves the program running with no window.
+            Close();
         }
 
         #region "Private Methods"

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DalteLix.Classes;
 using MelvaLin.Forms;
@@ -94,6 +95,25 @@ namespace ZalvoviaWebAPI.Tests
                 Ui.Run(() => Ui.Click(login, "btnLogin"), f => { opened = f.GetType().FullName; f.Close(); });
                 Assert.Equal("MelvaLin.frmMain", opened);
             });
+        }
+
+        [Fact]
+        public void Close_InTheMainWindow_EndsTheProgram()
+        {
+            Settings.NewDatabase();
+            Thread program = new Thread(() =>
+            {
+                frmLogin login = new frmLogin();
+                login.Shown += (s, e) =>
+                {
+                    Ui.Type(login, "txtPassword", "Zalvovia-Support-2026");
+                    Ui.Run(() => Ui.Click(login, "btnLogin"), main => Ui.Click(main, "btnClose"));
+                };
+                Application.Run(login);
+            });
+            program.IsBackground = true;
+            program.Start();
+            Assert.True(program.Join(20000), "the program's message loop did not end");
         }
 
         [Fact]

@@ -101,7 +101,7 @@ namespace SqlServerStandIn
                         break;
                     default:
                         _w.Write(types[i]);
-                        _w.Write((byte)(types[i] == TdsSession.TypeIntN ? 4 : types[i] == 0x68 ? 1 : 8));
+                        _w.Write((byte)(types[i] == TdsSession.TypeIntN ? 4 : types[i] == TdsSession.TypeBitN ? 1 : 8));
                         break;
                 }
                 BVarChar(_w, names[i]);
@@ -140,11 +140,11 @@ namespace SqlServerStandIn
                         _w.Write((byte)(isNull ? 0 : 8));
                         if (!isNull) _w.Write(Convert.ToInt64(v, CultureInfo.InvariantCulture));
                         break;
-                    case 0x68:
+                    case TdsSession.TypeBitN:
                         _w.Write((byte)(isNull ? 0 : 1));
                         if (!isNull) _w.Write((byte)(IsTrue(v) ? 1 : 0));
                         break;
-                    case 0x6D:
+                    case TdsSession.TypeFloatN:
                         _w.Write((byte)(isNull ? 0 : 8));
                         if (!isNull) _w.Write(Convert.ToDouble(v, CultureInfo.InvariantCulture));
                         break;

@@ -141,6 +141,8 @@ namespace ZalvoviaWebAPI.Tests
             Assert.Equal(new object[] { "Susan", EnumZalvoviaClient.TicketSystem, HashGenerator.ComputeHash("dev-sue-2") }, new object[] { sue.Name, sue.ZalvoviaClientID, sue.DeviceID });
             Assert.Null(new ZalvoviaAPIUsersTable().GetZalvoviaAPIUserByDeviceID(new SettingsDBManager(), "dev-sue"));
 
+            // The user's own device ID is no clash.
+            Assert.Empty(Ui.Run(() => Ui.Click(main, "btnEditUser"), FillUser("Susan", "dev-sue-2", EnumZalvoviaClient.TicketSystem)));
             List<string> messages = Ui.Run(() => Ui.Click(main, "btnAddUser"), FillUser("Max", "dev-other", EnumZalvoviaClient.PropertyApp));
             Assert.Equal(new[] { "Device ID already registered to another User." }, messages);
             main.Close();

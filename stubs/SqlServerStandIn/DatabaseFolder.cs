@@ -94,10 +94,12 @@ namespace SqlServerStandIn
                 CreateDatabase(create.Groups[1].Value);
                 return new QueryResult();
             }
+            HashSet<string> used = new HashSet<string>();
             foreach (Match m in _variable.Matches(_stringLiteral.Replace(sql, "''")))
             {
                 if (!parameters.ContainsKey(m.Groups[1].Value))
                     throw new SqlError(137, 15, "Must declare the scalar variable \"@" + m.Groups[1].Value + "\".");
+                used.Add(m.Groups[1].Value);
             }
             if (_sysDatabases.IsMatch(sql))
             {
@@ -117,11 +119,9 @@ namespace SqlServerStandIn
             {
                 using (SQLiteCommand cmd = new SQLiteCommand(sql, conn))
                 {
-                    foreach (KeyValuePair<string, object> p in parameters)
-                    {
-                        if (Regex.IsMatch(sql, "@" + p.Key + @"\b", RegexOptions.IgnoreCase))
-                            cmd.Parameters.Add(new SQLiteParameter("@" + p.Key, ToSqlite(p.Value)));
-                    }
+                    // Only the variables the statement names, each under the name it uses there.
+                    foreach (string name in used)
+                        cmd.Parameters.Add(new SQLiteParameter("@" + name, ToSqlite(parameters[name])));
                     return Read(cmd);
                 }
             }

@@ -22,7 +22,12 @@ namespace CaldeZoExample
             XeroDBCredentials credentials = new XeroDBCredentials { ServerName = args[0], UserName = args[1], Password = args[2], DatabaseName = args[3] };
             XeroDBManager manager = new XeroDBManager();
             manager.Initialize(credentials);
-            Console.WriteLine("Login accepted: " + manager.TestConnection() + "; database " + args[3] + " exists: " + manager.DatabaseExists());
+            if (!manager.TestConnection() || !manager.DatabaseExists())
+            {
+                Console.WriteLine("The server refused the login, or has no database " + args[3] + ".");
+                return 1;
+            }
+            Console.WriteLine("Login accepted; database " + args[3] + " exists.");
             string tenant = "example-" + DateTime.Now.ToString("HHmmss");
 
             ICurrenciesTable currencies = new CurrenciesTable();

@@ -107,7 +107,10 @@ namespace CaldeZo.Classes
             return sqlCmd;
         }
 
-        private void ReleaseConnection()
+        /// <summary>
+        /// Closes Connection after a call, unless KeepConnectionOpen is set.
+        /// </summary>
+        protected void ReleaseConnection()
         {
             if (!KeepConnectionOpen && Connection.State != ConnectionState.Closed)
             {

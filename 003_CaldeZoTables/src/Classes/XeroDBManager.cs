@@ -38,10 +38,7 @@ namespace CaldeZo.Classes
             }
             finally
             {
-                if (!KeepConnectionOpen)
-                {
-                    Connection.Close();
-                }
+                ReleaseConnection();
             }
             return result;
         }

@@ -307,72 +307,74 @@ namespace DalteLix.Classes
                 // Used only for a new database; there, starting at 1 makes every upgrade block
                 // run.
                 int dbVersion = 1;
-                _conn = new SQLiteConnection(_dbManager.GenerateConnectionString());
-                _conn.Open();
-
-                if (newDatabase)
+                using (_conn = new SQLiteConnection(_dbManager.GenerateConnectionString()))
                 {
-                    //create initial tables for a new database
-                    CreateParametersTable();
-                    CreateZalvoviaDataSetsTable();
+                    _conn.Open();
+
+                    if (newDatabase)
+                    {
+                        //create initial tables for a new database
+                        CreateParametersTable();
+                        CreateZalvoviaDataSetsTable();
+                    }
+                    else
+                    {
+                        //retrieve existing db version
+                        dbVersion = GetDBVersion();
+                    }
+
+                    // Each block runs when the stored version is below its number. For example, a
+                    // database at version 5 runs only blocks 6, 7 and 8, then is stamped 8.
+                    if (dbVersion < _latestDBVersion)
+                    {
+                        if (dbVersion < 2)
+                        {
+                            UpdateZalvoviaDataSetsV2();
+                            CreateEvoConnInfoTableV2();
+                        }
+
+                        if (dbVersion < 3)
+                        {
+                            UpdateParametersTableV3();
+                            CreateZalvoviaClientsTableV3();
+                            UpdateZalvoviaDataSetsV3();
+                            CreateZalvoviaAPIUsersTableV3();
+                        }
+
+                        if (dbVersion < 4)
+                        {
+                            UpdateZalvoviaDataSetsV4();
+                            CreateZalvoviaAPIUserDataSetLinksTableV4();
+                        }
+
+                        if (dbVersion < 5)
+                        {
+                            UpdateZalvoviaDataSetsV5();
+                        }
+
+                        if (dbVersion < 6)
+                        {
+                            UpdateZalvoviaDataSetsV6();
+                        }
+
+                        if (dbVersion < 7)
+                        {
+                            UpdateZalvoviaDataSetsV7();
+                        }
+
+                        if (dbVersion < 8)
+                        {
+                            UpdateZalvoviaDataSetsV8();
+                        }
+
+                        // The version is written only after every step has succeeded. The steps share
+                        // no transaction, so a failure partway through leaves partial changes on a
+                        // database still marked with its old version.
+                        UpdateDBVersion(8);
+                    }
+
+                    _conn.Close();
                 }
-                else
-                {
-                    //retrieve existing db version
-                    dbVersion = GetDBVersion();
-                }
-
-                // Each block runs when the stored version is below its number. For example, a
-                // database at version 5 runs only blocks 6, 7 and 8, then is stamped 8.
-                if (dbVersion < _latestDBVersion)
-                {
-                    if (dbVersion < 2)
-                    {
-                        UpdateZalvoviaDataSetsV2();
-                        CreateEvoConnInfoTableV2();
-                    }
-
-                    if (dbVersion < 3)
-                    {
-                        UpdateParametersTableV3();
-                        CreateZalvoviaClientsTableV3();
-                        UpdateZalvoviaDataSetsV3();
-                        CreateZalvoviaAPIUsersTableV3();
-                    }
-
-                    if (dbVersion < 4)
-                    {
-                        UpdateZalvoviaDataSetsV4();
-                        CreateZalvoviaAPIUserDataSetLinksTableV4();
-                    }
-
-                    if (dbVersion < 5)
-                    {
-                        UpdateZalvoviaDataSetsV5();
-                    }
-
-                    if (dbVersion < 6)
-                    {
-                        UpdateZalvoviaDataSetsV6();
-                    }
-
-                    if (dbVersion < 7)
-                    {
-                        UpdateZalvoviaDataSetsV7();
-                    }
-
-                    if (dbVersion < 8)
-                    {
-                        UpdateZalvoviaDataSetsV8();
-                    }
-
-                    // The version is written only after every step has succeeded. The steps share
-                    // no transaction, so a failure partway through leaves partial changes on a
-                    // database still marked with its old version.
-                    UpdateDBVersion(8);
-                }
-
-                _conn.Close();
             }
         }        
     }

@@ -47,24 +47,26 @@ namespace DalteLix.Classes
 
             if (dbManager.DatabaseExists)
             {
-                SQLiteConnection conn = new SQLiteConnection(dbManager.GenerateConnectionString());
-                conn.Open();
-
-                SQLiteCommand getCmd = conn.CreateCommand();
-                getCmd.CommandText = "SELECT * FROM ZalvoviaDataSetsEvoConnInfo WHERE EvoConnInfoID = @evoConnInfoID";
-                getCmd.Parameters.Add(new SQLiteParameter("@evoConnInfoID", evoConnInfoID));
-
-                SQLiteDataAdapter adapter = new SQLiteDataAdapter(getCmd);
-
-                DataTable resultsTable = new DataTable();
-                adapter.Fill(resultsTable);
-
-                // Zero rows, or more than one, give null rather than picking one.
-                if (resultsTable.Rows.Count == 1)
+                using (SQLiteConnection conn = new SQLiteConnection(dbManager.GenerateConnectionString()))
                 {
-                    result = GetInstanceFromRow(resultsTable.Rows[0]);
+                    conn.Open();
+
+                    SQLiteCommand getCmd = conn.CreateCommand();
+                    getCmd.CommandText = "SELECT * FROM ZalvoviaDataSetsEvoConnInfo WHERE EvoConnInfoID = @evoConnInfoID";
+                    getCmd.Parameters.Add(new SQLiteParameter("@evoConnInfoID", evoConnInfoID));
+
+                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(getCmd);
+
+                    DataTable resultsTable = new DataTable();
+                    adapter.Fill(resultsTable);
+
+                    // Zero rows, or more than one, give null rather than picking one.
+                    if (resultsTable.Rows.Count == 1)
+                    {
+                        result = GetInstanceFromRow(resultsTable.Rows[0]);
+                    }
+                    conn.Close();
                 }
-                conn.Close();
             }
             return result;
         }
@@ -76,25 +78,27 @@ namespace DalteLix.Classes
 
             if (dbManager.DatabaseExists)
             {
-                SQLiteConnection conn = new SQLiteConnection(dbManager.GenerateConnectionString());
-                conn.Open();
-
-                SQLiteCommand getCmd = conn.CreateCommand();
-                getCmd.CommandText = "SELECT * FROM ZalvoviaDataSetsEvoConnInfo WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
-                getCmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
-
-                SQLiteDataAdapter adapter = new SQLiteDataAdapter(getCmd);
-
-                DataTable resultsTable = new DataTable();
-                adapter.Fill(resultsTable);
-
-                // Nothing stops a data set from having several rows; in that case this returns
-                // null as if none existed.
-                if (resultsTable.Rows.Count == 1)
+                using (SQLiteConnection conn = new SQLiteConnection(dbManager.GenerateConnectionString()))
                 {
-                    result = GetInstanceFromRow(resultsTable.Rows[0]);
+                    conn.Open();
+
+                    SQLiteCommand getCmd = conn.CreateCommand();
+                    getCmd.CommandText = "SELECT * FROM ZalvoviaDataSetsEvoConnInfo WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
+                    getCmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
+
+                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(getCmd);
+
+                    DataTable resultsTable = new DataTable();
+                    adapter.Fill(resultsTable);
+
+                    // Nothing stops a data set from having several rows; in that case this returns
+                    // null as if none existed.
+                    if (resultsTable.Rows.Count == 1)
+                    {
+                        result = GetInstanceFromRow(resultsTable.Rows[0]);
+                    }
+                    conn.Close();
                 }
-                conn.Close();
             }
             return result;
         }
@@ -106,69 +110,71 @@ namespace DalteLix.Classes
 
             if (dbManager.DatabaseExists)
             {
-                SQLiteConnection conn = new SQLiteConnection(dbManager.GenerateConnectionString());
-                conn.Open();
+                using (SQLiteConnection conn = new SQLiteConnection(dbManager.GenerateConnectionString()))
+                {
+                    conn.Open();
 
-                SQLiteCommand dbCmd = conn.CreateCommand();
+                    SQLiteCommand dbCmd = conn.CreateCommand();
 
-                // An ID of 0 means insert; any other ID updates that row, and an ID with no
-                // matching row changes nothing.
-                if (evoConnInfo.EvoConnInfoID == 0)
-                {
-                    //insert new instance
-                    dbCmd.CommandText = "INSERT INTO ZalvoviaDataSetsEvoConnInfo (ZalvoviaDataSetID, ServerName, ServerUser, ServerPass, CompanyDBName, UseDefaultEvoCommon, CommonServerName, CommonServerUser, CommonServerPass, CommonDBName, EvoBranchID) VALUES (@zalvoviaDataSetID, @serverName, @serverUser, @serverPass, @companyDBName, @useDefaultEvoCommon, @commonServerName, @commonServerUser, @commonServerPass, @commonDBName, @evoBranchID); SELECT last_insert_rowid();";
-                    insert = true;
-                }
-                else
-                {
-                    //update existing instance
-                    dbCmd.CommandText = "UPDATE ZalvoviaDataSetsEvoConnInfo SET ServerName = @serverName, ServerUser = @serverUser, ServerPass = @serverPass, CompanyDBName = @companyDBName, UseDefaultEvoCommon = @useDefaultEvoCommon, CommonServerName = @commonServerName, CommonServerUser = @commonServerUser, CommonServerPass = @commonServerPass, CommonDBName = @commonDBName, EvoBranchID = @evoBranchID WHERE EvoConnInfoID = @evoConnInfoID";                    
-                }
+                    // An ID of 0 means insert; any other ID updates that row, and an ID with no
+                    // matching row changes nothing.
+                    if (evoConnInfo.EvoConnInfoID == 0)
+                    {
+                        //insert new instance
+                        dbCmd.CommandText = "INSERT INTO ZalvoviaDataSetsEvoConnInfo (ZalvoviaDataSetID, ServerName, ServerUser, ServerPass, CompanyDBName, UseDefaultEvoCommon, CommonServerName, CommonServerUser, CommonServerPass, CommonDBName, EvoBranchID) VALUES (@zalvoviaDataSetID, @serverName, @serverUser, @serverPass, @companyDBName, @useDefaultEvoCommon, @commonServerName, @commonServerUser, @commonServerPass, @commonDBName, @evoBranchID); SELECT last_insert_rowid();";
+                        insert = true;
+                    }
+                    else
+                    {
+                        //update existing instance
+                        dbCmd.CommandText = "UPDATE ZalvoviaDataSetsEvoConnInfo SET ServerName = @serverName, ServerUser = @serverUser, ServerPass = @serverPass, CompanyDBName = @companyDBName, UseDefaultEvoCommon = @useDefaultEvoCommon, CommonServerName = @commonServerName, CommonServerUser = @commonServerUser, CommonServerPass = @commonServerPass, CommonDBName = @commonDBName, EvoBranchID = @evoBranchID WHERE EvoConnInfoID = @evoConnInfoID";                    
+                    }
 
-                // ZalvoviaDataSetID is set only when inserting; an update never moves the row to
-                // another data set.
-                if (insert)
-                {
-                    dbCmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", evoConnInfo.ZalvoviaDataSetID));
-                }
-                dbCmd.Parameters.Add(new SQLiteParameter("@serverName", _encryptionProvider.EncryptString(evoConnInfo.ServerName)));
-                dbCmd.Parameters.Add(new SQLiteParameter("@serverUser", _encryptionProvider.EncryptString(evoConnInfo.ServerUser)));
-                dbCmd.Parameters.Add(new SQLiteParameter("@serverPass", _encryptionProvider.EncryptString(evoConnInfo.ServerPass)));
-                dbCmd.Parameters.Add(new SQLiteParameter("@companyDBName", _encryptionProvider.EncryptString(evoConnInfo.CompanyDBName)));
-                dbCmd.Parameters.Add(new SQLiteParameter("@useDefaultEvoCommon", Convert.ToInt32(evoConnInfo.UseDefaultEvoCommon)));
-                if (!evoConnInfo.UseDefaultEvoCommon)
-                {
-                    dbCmd.Parameters.Add(new SQLiteParameter("@commonServerName", _encryptionProvider.EncryptString(evoConnInfo.CommonServerName)));
-                    dbCmd.Parameters.Add(new SQLiteParameter("@commonServerUser", _encryptionProvider.EncryptString(evoConnInfo.CommonServerUser)));
-                    dbCmd.Parameters.Add(new SQLiteParameter("@commonServerPass", _encryptionProvider.EncryptString(evoConnInfo.CommonServerPass)));
-                    dbCmd.Parameters.Add(new SQLiteParameter("@commonDBName", _encryptionProvider.EncryptString(evoConnInfo.CommonDBName)));
-                }
-                else
-                {
-                    // Empty strings are stored unencrypted when the default common database is
-                    // used, which matches the check in GetInstanceFromRow.
-                    dbCmd.Parameters.Add(new SQLiteParameter("@commonServerName", ""));
-                    dbCmd.Parameters.Add(new SQLiteParameter("@commonServerUser", ""));
-                    dbCmd.Parameters.Add(new SQLiteParameter("@commonServerPass", ""));
-                    dbCmd.Parameters.Add(new SQLiteParameter("@commonDBName", ""));
-                }
-                dbCmd.Parameters.Add(new SQLiteParameter("@evoBranchID", evoConnInfo.EvoBranchID));
-                if (!insert)
-                {
-                    dbCmd.Parameters.Add(new SQLiteParameter("@evoConnInfoID", evoConnInfo.EvoConnInfoID));
-                }
+                    // ZalvoviaDataSetID is set only when inserting; an update never moves the row to
+                    // another data set.
+                    if (insert)
+                    {
+                        dbCmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", evoConnInfo.ZalvoviaDataSetID));
+                    }
+                    dbCmd.Parameters.Add(new SQLiteParameter("@serverName", _encryptionProvider.EncryptString(evoConnInfo.ServerName)));
+                    dbCmd.Parameters.Add(new SQLiteParameter("@serverUser", _encryptionProvider.EncryptString(evoConnInfo.ServerUser)));
+                    dbCmd.Parameters.Add(new SQLiteParameter("@serverPass", _encryptionProvider.EncryptString(evoConnInfo.ServerPass)));
+                    dbCmd.Parameters.Add(new SQLiteParameter("@companyDBName", _encryptionProvider.EncryptString(evoConnInfo.CompanyDBName)));
+                    dbCmd.Parameters.Add(new SQLiteParameter("@useDefaultEvoCommon", Convert.ToInt32(evoConnInfo.UseDefaultEvoCommon)));
+                    if (!evoConnInfo.UseDefaultEvoCommon)
+                    {
+                        dbCmd.Parameters.Add(new SQLiteParameter("@commonServerName", _encryptionProvider.EncryptString(evoConnInfo.CommonServerName)));
+                        dbCmd.Parameters.Add(new SQLiteParameter("@commonServerUser", _encryptionProvider.EncryptString(evoConnInfo.CommonServerUser)));
+                        dbCmd.Parameters.Add(new SQLiteParameter("@commonServerPass", _encryptionProvider.EncryptString(evoConnInfo.CommonServerPass)));
+                        dbCmd.Parameters.Add(new SQLiteParameter("@commonDBName", _encryptionProvider.EncryptString(evoConnInfo.CommonDBName)));
+                    }
+                    else
+                    {
+                        // Empty strings are stored unencrypted when the default common database is
+                        // used, which matches the check in GetInstanceFromRow.
+                        dbCmd.Parameters.Add(new SQLiteParameter("@commonServerName", ""));
+                        dbCmd.Parameters.Add(new SQLiteParameter("@commonServerUser", ""));
+                        dbCmd.Parameters.Add(new SQLiteParameter("@commonServerPass", ""));
+                        dbCmd.Parameters.Add(new SQLiteParameter("@commonDBName", ""));
+                    }
+                    dbCmd.Parameters.Add(new SQLiteParameter("@evoBranchID", evoConnInfo.EvoBranchID));
+                    if (!insert)
+                    {
+                        dbCmd.Parameters.Add(new SQLiteParameter("@evoConnInfoID", evoConnInfo.EvoConnInfoID));
+                    }
 
-                if (insert)
-                {
-                    // The command ends with last_insert_rowid(), so ExecuteScalar returns the new
-                    // key and the caller's object is no longer treated as unsaved.
-                    evoConnInfo.EvoConnInfoID = Convert.ToInt32(dbCmd.ExecuteScalar());
+                    if (insert)
+                    {
+                        // The command ends with last_insert_rowid(), so ExecuteScalar returns the new
+                        // key and the caller's object is no longer treated as unsaved.
+                        evoConnInfo.EvoConnInfoID = Convert.ToInt32(dbCmd.ExecuteScalar());
+                    }
+                    else
+                    {
+                        dbCmd.ExecuteNonQuery();
+                    }
+                    conn.Close();
                 }
-                else
-                {
-                    dbCmd.ExecuteNonQuery();
-                }
-                conn.Close();
             }
         }
 
@@ -178,15 +184,17 @@ namespace DalteLix.Classes
 
             if (dbManager.DatabaseExists)
             {
-                SQLiteConnection conn = new SQLiteConnection(dbManager.GenerateConnectionString());
-                conn.Open();
+                using (SQLiteConnection conn = new SQLiteConnection(dbManager.GenerateConnectionString()))
+                {
+                    conn.Open();
 
-                SQLiteCommand dbCmd = conn.CreateCommand();
-                dbCmd.CommandText = "DELETE FROM ZalvoviaDataSetsEvoConnInfo WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
-                dbCmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
+                    SQLiteCommand dbCmd = conn.CreateCommand();
+                    dbCmd.CommandText = "DELETE FROM ZalvoviaDataSetsEvoConnInfo WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
+                    dbCmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
 
-                dbCmd.ExecuteNonQuery();
-                conn.Close();
+                    dbCmd.ExecuteNonQuery();
+                    conn.Close();
+                }
             }
         }
 
@@ -196,15 +204,17 @@ namespace DalteLix.Classes
 
             if (dbManager.DatabaseExists)
             {
-                SQLiteConnection conn = new SQLiteConnection(dbManager.GenerateConnectionString());
-                conn.Open();
+                using (SQLiteConnection conn = new SQLiteConnection(dbManager.GenerateConnectionString()))
+                {
+                    conn.Open();
 
-                SQLiteCommand dbCmd = conn.CreateCommand();
-                dbCmd.CommandText = "DELETE FROM ZalvoviaDataSetsEvoConnInfo WHERE EvoConnInfoID = @evoConnInfoID";
-                dbCmd.Parameters.Add(new SQLiteParameter("@evoConnInfoID", evoConnInfoID));
+                    SQLiteCommand dbCmd = conn.CreateCommand();
+                    dbCmd.CommandText = "DELETE FROM ZalvoviaDataSetsEvoConnInfo WHERE EvoConnInfoID = @evoConnInfoID";
+                    dbCmd.Parameters.Add(new SQLiteParameter("@evoConnInfoID", evoConnInfoID));
 
-                dbCmd.ExecuteNonQuery();
-                conn.Close();
+                    dbCmd.ExecuteNonQuery();
+                    conn.Close();
+                }
             }
         }
     }

@@ -14,21 +14,23 @@ namespace DalteLix.Classes
             var isvalid = false;
             if (DBManager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(DBManager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "SELECT SupportPassword FROM Parameters";
-
-                var da = new SQLiteDataAdapter(cmd);
-                var dt = new DataTable();
-                da.Fill(dt);
-
-                if (dt.Rows.Count == 1)
+                using (var conn = new SQLiteConnection(DBManager.GenerateConnectionString()))
                 {
-                    isvalid = dt.Rows[0]["SupportPassword"].ToString() == HashGenerator.ComputeHash(password);
-                }
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "SELECT SupportPassword FROM Parameters";
 
-                conn.Close();
+                    var da = new SQLiteDataAdapter(cmd);
+                    var dt = new DataTable();
+                    da.Fill(dt);
+
+                    if (dt.Rows.Count == 1)
+                    {
+                        isvalid = dt.Rows[0]["SupportPassword"].ToString() == HashGenerator.ComputeHash(password);
+                    }
+
+                    conn.Close();
+                }
             }
 
             return isvalid;
@@ -43,21 +45,23 @@ namespace DalteLix.Classes
             var isvalid = false;
             if (DBManager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(DBManager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "SELECT AuthPassword FROM Parameters";
-
-                var da = new SQLiteDataAdapter(cmd);
-                var dt = new DataTable();
-                da.Fill(dt);
-
-                if (dt.Rows.Count == 1)
+                using (var conn = new SQLiteConnection(DBManager.GenerateConnectionString()))
                 {
-                    isvalid = dt.Rows[0]["AuthPassword"].ToString() == HashGenerator.ComputeHash(password);
-                }
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "SELECT AuthPassword FROM Parameters";
 
-                conn.Close();
+                    var da = new SQLiteDataAdapter(cmd);
+                    var dt = new DataTable();
+                    da.Fill(dt);
+
+                    if (dt.Rows.Count == 1)
+                    {
+                        isvalid = dt.Rows[0]["AuthPassword"].ToString() == HashGenerator.ComputeHash(password);
+                    }
+
+                    conn.Close();
+                }
             }
 
             return isvalid;

@@ -69,22 +69,24 @@ namespace DalteLix.Classes
             XeroConnInfo xeroConnInfoItem = null;
             if (dbmanager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "SELECT * FROM ZalvoviaDataSetsXeroConnInfo WHERE XeroConnInfoID = @xeroConnInfoID";
-                cmd.Parameters.Add(new SQLiteParameter("@xeroConnInfoID", xeroConnInfoID));
-
-                var da = new SQLiteDataAdapter(cmd);
-                var dt = new DataTable();
-                da.Fill(dt);
-
-                if (dt.Rows.Count == 1)
+                using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
                 {
-                    xeroConnInfoItem = GetInstanceFromRow(dt.Rows[0]);
-                }
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "SELECT * FROM ZalvoviaDataSetsXeroConnInfo WHERE XeroConnInfoID = @xeroConnInfoID";
+                    cmd.Parameters.Add(new SQLiteParameter("@xeroConnInfoID", xeroConnInfoID));
 
-                conn.Close();
+                    var da = new SQLiteDataAdapter(cmd);
+                    var dt = new DataTable();
+                    da.Fill(dt);
+
+                    if (dt.Rows.Count == 1)
+                    {
+                        xeroConnInfoItem = GetInstanceFromRow(dt.Rows[0]);
+                    }
+
+                    conn.Close();
+                }
             }
             return xeroConnInfoItem;
         }
@@ -99,22 +101,24 @@ namespace DalteLix.Classes
             XeroConnInfo xeroConnInfoItem = null;
             if (dbmanager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "SELECT * FROM ZalvoviaDataSetsXeroConnInfo WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
-                cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
-
-                var da = new SQLiteDataAdapter(cmd);
-                var dt = new DataTable();
-                da.Fill(dt);
-
-                if (dt.Rows.Count == 1)
+                using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
                 {
-                    xeroConnInfoItem = GetInstanceFromRow(dt.Rows[0]);
-                }
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "SELECT * FROM ZalvoviaDataSetsXeroConnInfo WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
+                    cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
 
-                conn.Close();
+                    var da = new SQLiteDataAdapter(cmd);
+                    var dt = new DataTable();
+                    da.Fill(dt);
+
+                    if (dt.Rows.Count == 1)
+                    {
+                        xeroConnInfoItem = GetInstanceFromRow(dt.Rows[0]);
+                    }
+
+                    conn.Close();
+                }
             }
             return xeroConnInfoItem;
         }
@@ -130,41 +134,43 @@ namespace DalteLix.Classes
             bool insert = false;
             if (dbmanager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                if (xeroConnInfo.XeroConnInfoID == 0)
+                using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
                 {
-                    cmd.CommandText = "INSERT INTO ZalvoviaDataSetsXeroConnInfo (ZalvoviaDataSetID, ServerName, ServerUser, ServerPass, DatabaseName, XeroAPIClientID, XeroTenantID, XeroTenantName) VALUES (@zalvoviaDataSetID, @serverName, @serverUser, @serverPass, @databaseName, @xeroAPIClientID, @xeroTenantID, @xeroTenantName); SELECT last_insert_rowid();";
-                    insert = true;
-                }
-                else
-                {
-                    cmd.CommandText = "UPDATE ZalvoviaDataSetsXeroConnInfo SET ServerName = @serverName, ServerUser = @serverUser, ServerPass = @serverPass, DatabaseName = @databaseName, XeroAPIClientID = @xeroAPIClientID, XeroTenantID = @xeroTenantID, XeroTenantName = @xeroTenantName WHERE XeroConnInfoID = @xeroConnInfoID";
-                }
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    if (xeroConnInfo.XeroConnInfoID == 0)
+                    {
+                        cmd.CommandText = "INSERT INTO ZalvoviaDataSetsXeroConnInfo (ZalvoviaDataSetID, ServerName, ServerUser, ServerPass, DatabaseName, XeroAPIClientID, XeroTenantID, XeroTenantName) VALUES (@zalvoviaDataSetID, @serverName, @serverUser, @serverPass, @databaseName, @xeroAPIClientID, @xeroTenantID, @xeroTenantName); SELECT last_insert_rowid();";
+                        insert = true;
+                    }
+                    else
+                    {
+                        cmd.CommandText = "UPDATE ZalvoviaDataSetsXeroConnInfo SET ServerName = @serverName, ServerUser = @serverUser, ServerPass = @serverPass, DatabaseName = @databaseName, XeroAPIClientID = @xeroAPIClientID, XeroTenantID = @xeroTenantID, XeroTenantName = @xeroTenantName WHERE XeroConnInfoID = @xeroConnInfoID";
+                    }
 
-                // Parameters are added only for placeholders the chosen command text uses: the
-                // data-set ID for insert and the row ID for update.
-                if (insert) cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", xeroConnInfo.ZalvoviaDataSetID));
-                cmd.Parameters.Add(new SQLiteParameter("@serverName", _encryptionProvider.EncryptString(xeroConnInfo.ServerName)));
-                cmd.Parameters.Add(new SQLiteParameter("@serverUser", _encryptionProvider.EncryptString(xeroConnInfo.ServerUser)));
-                cmd.Parameters.Add(new SQLiteParameter("@serverPass", _encryptionProvider.EncryptString(xeroConnInfo.ServerPass)));
-                cmd.Parameters.Add(new SQLiteParameter("@databaseName", _encryptionProvider.EncryptString(xeroConnInfo.DatabaseName)));
-                cmd.Parameters.Add(new SQLiteParameter("@xeroAPIClientID", _encryptionProvider.EncryptString(xeroConnInfo.XeroAPIClientID)));
-                cmd.Parameters.Add(new SQLiteParameter("@xeroTenantID", _encryptionProvider.EncryptString(xeroConnInfo.XeroTenantID)));
-                cmd.Parameters.Add(new SQLiteParameter("@xeroTenantName", _encryptionProvider.EncryptString(xeroConnInfo.XeroTenantName)));
-                if (!insert) cmd.Parameters.Add(new SQLiteParameter("@xeroConnInfoID", xeroConnInfo.XeroConnInfoID));
+                    // Parameters are added only for placeholders the chosen command text uses: the
+                    // data-set ID for insert and the row ID for update.
+                    if (insert) cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", xeroConnInfo.ZalvoviaDataSetID));
+                    cmd.Parameters.Add(new SQLiteParameter("@serverName", _encryptionProvider.EncryptString(xeroConnInfo.ServerName)));
+                    cmd.Parameters.Add(new SQLiteParameter("@serverUser", _encryptionProvider.EncryptString(xeroConnInfo.ServerUser)));
+                    cmd.Parameters.Add(new SQLiteParameter("@serverPass", _encryptionProvider.EncryptString(xeroConnInfo.ServerPass)));
+                    cmd.Parameters.Add(new SQLiteParameter("@databaseName", _encryptionProvider.EncryptString(xeroConnInfo.DatabaseName)));
+                    cmd.Parameters.Add(new SQLiteParameter("@xeroAPIClientID", _encryptionProvider.EncryptString(xeroConnInfo.XeroAPIClientID)));
+                    cmd.Parameters.Add(new SQLiteParameter("@xeroTenantID", _encryptionProvider.EncryptString(xeroConnInfo.XeroTenantID)));
+                    cmd.Parameters.Add(new SQLiteParameter("@xeroTenantName", _encryptionProvider.EncryptString(xeroConnInfo.XeroTenantName)));
+                    if (!insert) cmd.Parameters.Add(new SQLiteParameter("@xeroConnInfoID", xeroConnInfo.XeroConnInfoID));
 
-                if (insert)
-                {
-                    xeroConnInfo.XeroConnInfoID = Convert.ToInt32(cmd.ExecuteScalar());
-                }
-                else
-                {
-                    cmd.ExecuteNonQuery();
-                }
+                    if (insert)
+                    {
+                        xeroConnInfo.XeroConnInfoID = Convert.ToInt32(cmd.ExecuteScalar());
+                    }
+                    else
+                    {
+                        cmd.ExecuteNonQuery();
+                    }
 
-                conn.Close();
+                    conn.Close();
+                }
             }
         }
 
@@ -177,13 +183,15 @@ namespace DalteLix.Classes
             var dbmanager = new SettingsDBManager();
             if (dbmanager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "DELETE FROM ZalvoviaDataSetsXeroConnInfo WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
-                cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
-                cmd.ExecuteNonQuery();
-                conn.Close();
+                using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
+                {
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "DELETE FROM ZalvoviaDataSetsXeroConnInfo WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
+                    cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
+                    cmd.ExecuteNonQuery();
+                    conn.Close();
+                }
             }
         }
 
@@ -192,13 +200,15 @@ namespace DalteLix.Classes
             var dbmanager = new SettingsDBManager();
             if (dbmanager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "DELETE FROM ZalvoviaDataSetsXeroConnInfo WHERE XeroConnInfoID = @xeroConnInfoID";
-                cmd.Parameters.Add(new SQLiteParameter("@xeroConnInfoID", xeroConnInfoID));
-                cmd.ExecuteNonQuery();
-                conn.Close();
+                using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
+                {
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "DELETE FROM ZalvoviaDataSetsXeroConnInfo WHERE XeroConnInfoID = @xeroConnInfoID";
+                    cmd.Parameters.Add(new SQLiteParameter("@xeroConnInfoID", xeroConnInfoID));
+                    cmd.ExecuteNonQuery();
+                    conn.Close();
+                }
             }
         }
     }

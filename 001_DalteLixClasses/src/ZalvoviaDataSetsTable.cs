@@ -66,59 +66,19 @@ namespace DalteLix.Classes
             var dbmanager = new SettingsDBManager();
             if (dbmanager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                if (zalvoviaClientID != EnumZalvoviaClient.None)
+                using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
                 {
-                    cmd.CommandText = "SELECT * FROM ZalvoviaDataSets WHERE ZalvoviaClientID = @zalvoviaClientID";
-                    cmd.Parameters.Add(new SQLiteParameter("@zalvoviaClientID", (int)zalvoviaClientID));
-                }
-                else
-                {
-                    cmd.CommandText = "SELECT * FROM ZalvoviaDataSets";
-                }
-
-                var da = new SQLiteDataAdapter(cmd);
-                var dt = new DataTable();
-                da.Fill(dt);
-
-                if (dt.Rows.Count > 0)
-                {
-                    foreach (DataRow row in dt.Rows)
-                    {
-                        datasets.Add(GetInstanceFromRow(row));
-                    }
-                }
-
-                conn.Close();
-            }
-            return datasets;
-        }
-
-        /// <summary>
-        /// Returns only the data sets linked to the user registered for deviceID. Returns an empty
-        /// list if the client is None, deviceID is empty, the database is missing or no user
-        /// matches the device. A null deviceID throws at the Length check.
-        /// </summary>
-        public List<ZalvoviaDataSet> GetAllUserZalvoviaDataSets(EnumZalvoviaClient zalvoviaClientID, string deviceID)
-        {
-            var datasets = new List<ZalvoviaDataSet>();
-            var dbmanager = new SettingsDBManager();
-            if (dbmanager.DatabaseExists && zalvoviaClientID != EnumZalvoviaClient.None && deviceID.Length > 0)
-            {
-                var userTable = new ZalvoviaAPIUsersTable();
-                var nUser = userTable.GetZalvoviaAPIUserByDeviceID(dbmanager, deviceID);
-                if (nUser != null)
-                {
-                    var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
                     conn.Open();
                     var cmd = conn.CreateCommand();
-                    // The join through ZalvoviaAPIUserDataSetLinks limits results to data sets this
-                    // user was granted. A data set with no link row is never returned.
-                    cmd.CommandText = @"SELECT ND.* FROM ZalvoviaDataSets ND INNER JOIN ZalvoviaAPIUserDataSetLinks DSLinks ON ND.ZalvoviaDataSetID = DSLinks.ZalvoviaDataSetID WHERE ND.ZalvoviaClientID = @zalvoviaClientID AND DSLinks.UserID = @userID";
-                    cmd.Parameters.Add(new SQLiteParameter("@zalvoviaClientID", (int)zalvoviaClientID));
-                    cmd.Parameters.Add(new SQLiteParameter("@userID", nUser.UserID));
+                    if (zalvoviaClientID != EnumZalvoviaClient.None)
+                    {
+                        cmd.CommandText = "SELECT * FROM ZalvoviaDataSets WHERE ZalvoviaClientID = @zalvoviaClientID";
+                        cmd.Parameters.Add(new SQLiteParameter("@zalvoviaClientID", (int)zalvoviaClientID));
+                    }
+                    else
+                    {
+                        cmd.CommandText = "SELECT * FROM ZalvoviaDataSets";
+                    }
 
                     var da = new SQLiteDataAdapter(cmd);
                     var dt = new DataTable();
@@ -139,6 +99,50 @@ namespace DalteLix.Classes
         }
 
         /// <summary>
+        /// Returns only the data sets linked to the user registered for deviceID. Returns an empty
+        /// list if the client is None, deviceID is empty, the database is missing or no user
+        /// matches the device. A null deviceID throws at the Length check.
+        /// </summary>
+        public List<ZalvoviaDataSet> GetAllUserZalvoviaDataSets(EnumZalvoviaClient zalvoviaClientID, string deviceID)
+        {
+            var datasets = new List<ZalvoviaDataSet>();
+            var dbmanager = new SettingsDBManager();
+            if (dbmanager.DatabaseExists && zalvoviaClientID != EnumZalvoviaClient.None && deviceID.Length > 0)
+            {
+                var userTable = new ZalvoviaAPIUsersTable();
+                var nUser = userTable.GetZalvoviaAPIUserByDeviceID(dbmanager, deviceID);
+                if (nUser != null)
+                {
+                    using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
+                    {
+                        conn.Open();
+                        var cmd = conn.CreateCommand();
+                        // The join through ZalvoviaAPIUserDataSetLinks limits results to data sets this
+                        // user was granted. A data set with no link row is never returned.
+                        cmd.CommandText = @"SELECT ND.* FROM ZalvoviaDataSets ND INNER JOIN ZalvoviaAPIUserDataSetLinks DSLinks ON ND.ZalvoviaDataSetID = DSLinks.ZalvoviaDataSetID WHERE ND.ZalvoviaClientID = @zalvoviaClientID AND DSLinks.UserID = @userID";
+                        cmd.Parameters.Add(new SQLiteParameter("@zalvoviaClientID", (int)zalvoviaClientID));
+                        cmd.Parameters.Add(new SQLiteParameter("@userID", nUser.UserID));
+
+                        var da = new SQLiteDataAdapter(cmd);
+                        var dt = new DataTable();
+                        da.Fill(dt);
+
+                        if (dt.Rows.Count > 0)
+                        {
+                            foreach (DataRow row in dt.Rows)
+                            {
+                                datasets.Add(GetInstanceFromRow(row));
+                            }
+                        }
+
+                        conn.Close();
+                    }
+                }
+            }
+            return datasets;
+        }
+
+        /// <summary>
         /// Returns null unless exactly one row matches.
         /// </summary>
         public ZalvoviaDataSet GetZalvoviaDataSetByID(int zalvoviaDataSetID)
@@ -147,22 +151,24 @@ namespace DalteLix.Classes
             ZalvoviaDataSet dataSet = null;
             if (dbmanager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "SELECT * FROM ZalvoviaDataSets WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
-                cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
-
-                var da = new SQLiteDataAdapter(cmd);
-                var dt = new DataTable();
-                da.Fill(dt);
-
-                if (dt.Rows.Count == 1)
+                using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
                 {
-                    dataSet = GetInstanceFromRow(dt.Rows[0]);
-                }
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "SELECT * FROM ZalvoviaDataSets WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
+                    cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
 
-                conn.Close();
+                    var da = new SQLiteDataAdapter(cmd);
+                    var dt = new DataTable();
+                    da.Fill(dt);
+
+                    if (dt.Rows.Count == 1)
+                    {
+                        dataSet = GetInstanceFromRow(dt.Rows[0]);
+                    }
+
+                    conn.Close();
+                }
             }
             return dataSet;
         }
@@ -177,22 +183,24 @@ namespace DalteLix.Classes
             ZalvoviaDataSet dataSet = null;
             if (dbmanager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "SELECT * FROM ZalvoviaDataSets WHERE DataSetCode = @dataSetCode";
-                cmd.Parameters.Add(new SQLiteParameter("@dataSetCode", dataSetCode));
-
-                var da = new SQLiteDataAdapter(cmd);
-                var dt = new DataTable();
-                da.Fill(dt);
-
-                if (dt.Rows.Count == 1)
+                using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
                 {
-                    dataSet = GetInstanceFromRow(dt.Rows[0]);
-                }
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "SELECT * FROM ZalvoviaDataSets WHERE DataSetCode = @dataSetCode";
+                    cmd.Parameters.Add(new SQLiteParameter("@dataSetCode", dataSetCode));
 
-                conn.Close();
+                    var da = new SQLiteDataAdapter(cmd);
+                    var dt = new DataTable();
+                    da.Fill(dt);
+
+                    if (dt.Rows.Count == 1)
+                    {
+                        dataSet = GetInstanceFromRow(dt.Rows[0]);
+                    }
+
+                    conn.Close();
+                }
             }
             return dataSet;
         }
@@ -207,16 +215,18 @@ namespace DalteLix.Classes
             var exists = false;
             if (dbmanager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "SELECT COUNT(ZalvoviaDataSetID) FROM ZalvoviaDataSets WHERE DataSetCode = @dataSetCode AND ZalvoviaDataSetId <> @zalvoviaDataSetID";
-                cmd.Parameters.Add(new SQLiteParameter("@dataSetCode", dataSetCode));
-                cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
+                using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
+                {
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "SELECT COUNT(ZalvoviaDataSetID) FROM ZalvoviaDataSets WHERE DataSetCode = @dataSetCode AND ZalvoviaDataSetId <> @zalvoviaDataSetID";
+                    cmd.Parameters.Add(new SQLiteParameter("@dataSetCode", dataSetCode));
+                    cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
 
-                exists = Convert.ToInt32(cmd.ExecuteScalar().ToString()) > 0;
+                    exists = Convert.ToInt32(cmd.ExecuteScalar().ToString()) > 0;
 
-                conn.Close();
+                    conn.Close();
+                }
             }
             return exists;
         }
@@ -232,91 +242,93 @@ namespace DalteLix.Classes
             bool insert = false;
             if (dbmanager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                if (zalvoviaDataSet.ZalvoviaDataSetID == 0)
+                using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
                 {
-                    // The trailing SELECT last_insert_rowid() runs on the same connection, so
-                    // ExecuteScalar returns the ID of this insert.
-                    cmd.CommandText = @"INSERT INTO ZalvoviaDataSets(" +
-                                      "DataSetCode, DataSetName, ServerName, UserName, Password, DatabaseName, ThirdPartyInterface, PastelPath, UsesZalvovia, ZalvoviaClientID, CorrespondencePath, CustomersPageSize, SuppliersPageSize, ProspectsPageSize) " +
-                                      "VALUES (@dataSetCode, @dataSetName, @serverName, @userName, @password, @dbName, @tpInterface, @pastelPath, @usesZalvovia, @zalvoviaClientID, @correspondencePath, @custPageSize, @suppPageSize, @prospPageSize); " +
-                                      "SELECT last_insert_rowid();";
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    if (zalvoviaDataSet.ZalvoviaDataSetID == 0)
+                    {
+                        // The trailing SELECT last_insert_rowid() runs on the same connection, so
+                        // ExecuteScalar returns the ID of this insert.
+                        cmd.CommandText = @"INSERT INTO ZalvoviaDataSets(" +
+                                          "DataSetCode, DataSetName, ServerName, UserName, Password, DatabaseName, ThirdPartyInterface, PastelPath, UsesZalvovia, ZalvoviaClientID, CorrespondencePath, CustomersPageSize, SuppliersPageSize, ProspectsPageSize) " +
+                                          "VALUES (@dataSetCode, @dataSetName, @serverName, @userName, @password, @dbName, @tpInterface, @pastelPath, @usesZalvovia, @zalvoviaClientID, @correspondencePath, @custPageSize, @suppPageSize, @prospPageSize); " +
+                                          "SELECT last_insert_rowid();";
 
-                    insert = true;
-                }
-                else
-                {
-                    cmd.CommandText = @"UPDATE ZalvoviaDataSets SET " +
-                                      "DataSetCode = @dataSetCode, DataSetName = @dataSetName, ServerName = @serverName, UserName = @userName, Password = @password, DatabaseName = @dbName, ThirdPartyInterface = @tpInterface, PastelPath = @pastelPath, UsesZalvovia = @usesZalvovia, " +
-                                      "ZalvoviaClientID = @zalvoviaClientID, CorrespondencePath = @correspondencePath, CustomersPageSize = @custPageSize, SuppliersPageSize = @suppPageSize, ProspectsPageSize = @prospPageSize " +
-                                      "WHERE ZalvoviaDataSetId = @zalvoviaDataSetID";
-                }
+                        insert = true;
+                    }
+                    else
+                    {
+                        cmd.CommandText = @"UPDATE ZalvoviaDataSets SET " +
+                                          "DataSetCode = @dataSetCode, DataSetName = @dataSetName, ServerName = @serverName, UserName = @userName, Password = @password, DatabaseName = @dbName, ThirdPartyInterface = @tpInterface, PastelPath = @pastelPath, UsesZalvovia = @usesZalvovia, " +
+                                          "ZalvoviaClientID = @zalvoviaClientID, CorrespondencePath = @correspondencePath, CustomersPageSize = @custPageSize, SuppliersPageSize = @suppPageSize, ProspectsPageSize = @prospPageSize " +
+                                          "WHERE ZalvoviaDataSetId = @zalvoviaDataSetID";
+                    }
 
-                cmd.Parameters.Add(new SQLiteParameter("@dataSetCode", zalvoviaDataSet.DataSetCode));
-                cmd.Parameters.Add(new SQLiteParameter("@dataSetName", zalvoviaDataSet.DataSetName));
-                // Blank credentials are stored as empty strings, not encrypted. This matches the
-                // Length check on read. ServerName, UserName, Password and DatabaseName must not
-                // be null or Length throws.
-                if (zalvoviaDataSet.ServerName.Length > 0)
-                {
-                    cmd.Parameters.Add(new SQLiteParameter("@serverName", _encryptionProvider.EncryptString(zalvoviaDataSet.ServerName)));
-                }
-                else
-                {
-                    cmd.Parameters.Add(new SQLiteParameter("@serverName", ""));
-                }
-                if (zalvoviaDataSet.UserName.Length > 0)
-                {
-                    cmd.Parameters.Add(new SQLiteParameter("@userName", _encryptionProvider.EncryptString(zalvoviaDataSet.UserName)));
-                }
-                else
-                {
-                    cmd.Parameters.Add(new SQLiteParameter("@userName", ""));
-                }
-                if (zalvoviaDataSet.Password.Length > 0)
-                {
-                    cmd.Parameters.Add(new SQLiteParameter("@password", _encryptionProvider.EncryptString(zalvoviaDataSet.Password)));
-                }
-                else
-                {
-                    cmd.Parameters.Add(new SQLiteParameter("@password", ""));
-                }
-                if (zalvoviaDataSet.DatabaseName.Length > 0)
-                {
-                    cmd.Parameters.Add(new SQLiteParameter("@dbName", _encryptionProvider.EncryptString(zalvoviaDataSet.DatabaseName)));
-                }
-                else
-                {
-                    cmd.Parameters.Add(new SQLiteParameter("@dbName", ""));
-                }
+                    cmd.Parameters.Add(new SQLiteParameter("@dataSetCode", zalvoviaDataSet.DataSetCode));
+                    cmd.Parameters.Add(new SQLiteParameter("@dataSetName", zalvoviaDataSet.DataSetName));
+                    // Blank credentials are stored as empty strings, not encrypted. This matches the
+                    // Length check on read. ServerName, UserName, Password and DatabaseName must not
+                    // be null or Length throws.
+                    if (zalvoviaDataSet.ServerName.Length > 0)
+                    {
+                        cmd.Parameters.Add(new SQLiteParameter("@serverName", _encryptionProvider.EncryptString(zalvoviaDataSet.ServerName)));
+                    }
+                    else
+                    {
+                        cmd.Parameters.Add(new SQLiteParameter("@serverName", ""));
+                    }
+                    if (zalvoviaDataSet.UserName.Length > 0)
+                    {
+                        cmd.Parameters.Add(new SQLiteParameter("@userName", _encryptionProvider.EncryptString(zalvoviaDataSet.UserName)));
+                    }
+                    else
+                    {
+                        cmd.Parameters.Add(new SQLiteParameter("@userName", ""));
+                    }
+                    if (zalvoviaDataSet.Password.Length > 0)
+                    {
+                        cmd.Parameters.Add(new SQLiteParameter("@password", _encryptionProvider.EncryptString(zalvoviaDataSet.Password)));
+                    }
+                    else
+                    {
+                        cmd.Parameters.Add(new SQLiteParameter("@password", ""));
+                    }
+                    if (zalvoviaDataSet.DatabaseName.Length > 0)
+                    {
+                        cmd.Parameters.Add(new SQLiteParameter("@dbName", _encryptionProvider.EncryptString(zalvoviaDataSet.DatabaseName)));
+                    }
+                    else
+                    {
+                        cmd.Parameters.Add(new SQLiteParameter("@dbName", ""));
+                    }
 
-                cmd.Parameters.Add(new SQLiteParameter("@tpInterface", zalvoviaDataSet.ThirdPartyInterface));
-                cmd.Parameters.Add(new SQLiteParameter("@pastelPath", zalvoviaDataSet.PastelPath));
+                    cmd.Parameters.Add(new SQLiteParameter("@tpInterface", zalvoviaDataSet.ThirdPartyInterface));
+                    cmd.Parameters.Add(new SQLiteParameter("@pastelPath", zalvoviaDataSet.PastelPath));
 
-                cmd.Parameters.Add(new SQLiteParameter("@usesZalvovia", Convert.ToInt32(zalvoviaDataSet.UsesZalvovia)));
-                cmd.Parameters.Add(new SQLiteParameter("@zalvoviaClientID", zalvoviaDataSet.ZalvoviaClientID));
+                    cmd.Parameters.Add(new SQLiteParameter("@usesZalvovia", Convert.ToInt32(zalvoviaDataSet.UsesZalvovia)));
+                    cmd.Parameters.Add(new SQLiteParameter("@zalvoviaClientID", zalvoviaDataSet.ZalvoviaClientID));
 
-                cmd.Parameters.Add(new SQLiteParameter("@correspondencePath", zalvoviaDataSet.CorrespondencePath));
+                    cmd.Parameters.Add(new SQLiteParameter("@correspondencePath", zalvoviaDataSet.CorrespondencePath));
 
-                cmd.Parameters.Add(new SQLiteParameter("@custPageSize", zalvoviaDataSet.CustomersPageSize));
-                cmd.Parameters.Add(new SQLiteParameter("@suppPageSize", zalvoviaDataSet.SuppliersPageSize));
-                cmd.Parameters.Add(new SQLiteParameter("@prospPageSize", zalvoviaDataSet.ProspectPageSize));
+                    cmd.Parameters.Add(new SQLiteParameter("@custPageSize", zalvoviaDataSet.CustomersPageSize));
+                    cmd.Parameters.Add(new SQLiteParameter("@suppPageSize", zalvoviaDataSet.SuppliersPageSize));
+                    cmd.Parameters.Add(new SQLiteParameter("@prospPageSize", zalvoviaDataSet.ProspectPageSize));
 
-                if (insert)
-                {
-                    zalvoviaDataSet.ZalvoviaDataSetID = Convert.ToInt32(cmd.ExecuteScalar());
+                    if (insert)
+                    {
+                        zalvoviaDataSet.ZalvoviaDataSetID = Convert.ToInt32(cmd.ExecuteScalar());
+                    }
+                    else
+                    {
+                        // @zalvoviaDataSetID is added only for the update; the insert text has no such
+                        // placeholder.
+                        cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSet.ZalvoviaDataSetID));
+                        cmd.ExecuteNonQuery();
+                    }
+
+                    conn.Close();
                 }
-                else
-                {
-                    // @zalvoviaDataSetID is added only for the update; the insert text has no such
-                    // placeholder.
-                    cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSet.ZalvoviaDataSetID));
-                    cmd.ExecuteNonQuery();
-                }
-
-                conn.Close();
             }
         }
 
@@ -329,13 +341,15 @@ namespace DalteLix.Classes
             var dbmanager = new SettingsDBManager();
             if (dbmanager.DatabaseExists)
             {
-                var conn = new SQLiteConnection(dbmanager.GenerateConnectionString());
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "DELETE FROM ZalvoviaDataSets WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
-                cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
-                cmd.ExecuteNonQuery();
-                conn.Close();
+                using (var conn = new SQLiteConnection(dbmanager.GenerateConnectionString()))
+                {
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "DELETE FROM ZalvoviaDataSets WHERE ZalvoviaDataSetID = @zalvoviaDataSetID";
+                    cmd.Parameters.Add(new SQLiteParameter("@zalvoviaDataSetID", zalvoviaDataSetID));
+                    cmd.ExecuteNonQuery();
+                    conn.Close();
+                }
             }
         }
     }

@@ -54,6 +54,7 @@ namespace DalteLix.Classes
                 regkey.SetValue(_regKeyName, "");
                 _dbFilePath = "";
             }
+            regkey.Close();
         }
 
         private void SaveDatabasePath(string path)
@@ -62,6 +63,7 @@ namespace DalteLix.Classes
             _dbFilePath = path;
             var regKey = Registry.LocalMachine.OpenSubKey(_regKeyPath, true);
             regKey.SetValue(_regKeyName, path);
+            regKey.Close();
         }
 
         /// <summary>

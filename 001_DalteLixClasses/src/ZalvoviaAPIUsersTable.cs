@@ -233,8 +233,10 @@ namespace DalteLix.Classes
 
                     query.Parameters.Add(new SQLiteParameter("@name", zalvoviaAPIUser.Name));
                     query.Parameters.Add(new SQLiteParameter("@surname", zalvoviaAPIUser.Surname));
-                    //We need to encode the device so we can match them later
-                    zalvoviaAPIUser.DeviceID = HashGenerator.ComputeHash(zalvoviaAPIUser.DeviceID);
+                    //We need to encode the device so we can match them later; a DeviceID that is
+                    //already the user's stored hash (a user read back and saved again) stays as it is
+                    if (isInsert || zalvoviaAPIUser.DeviceID != GetZalvoviaAPIUserByID(zalvoviaAPIUser.UserID)?.DeviceID)
+                        zalvoviaAPIUser.DeviceID = HashGenerator.ComputeHash(zalvoviaAPIUser.DeviceID);
                     query.Parameters.Add(new SQLiteParameter("@deviceID", zalvoviaAPIUser.DeviceID));
                     query.Parameters.Add(new SQLiteParameter("@zalvoviaClientID", Convert.ToInt32(zalvoviaAPIUser.ZalvoviaClientID)));
 

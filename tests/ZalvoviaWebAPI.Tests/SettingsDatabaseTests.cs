@@ -156,6 +156,11 @@ namespace ZalvoviaWebAPI.Tests
             Assert.Equal("sql02", dataSets.GetZalvoviaDataSetByID(unlinked.ZalvoviaDataSetID).ServerName);
             Assert.Equal("Ann", users.GetZalvoviaAPIUserByDeviceID(new SettingsDBManager(), "device-1").Name);
             Assert.Equal(HashGenerator.ComputeHash("device-1"), users.GetZalvoviaAPIUserByID(user.UserID).DeviceID);
+            // A user read back (its DeviceID is the stored hash) and saved again is still found by its device.
+            ZalvoviaAPIUser reread = users.GetZalvoviaAPIUserByID(user.UserID);
+            reread.Surname = "Lee-Smith";
+            users.SaveZalvoviaAPIUser(reread);
+            Assert.Equal("Lee-Smith", users.GetZalvoviaAPIUserByDeviceID(new SettingsDBManager(), "device-1").Surname);
 
             EvoConnInfoTable evoTable = new EvoConnInfoTable();
             EvoConnInfo evo = new EvoConnInfo { ZalvoviaDataSetID = linked.ZalvoviaDataSetID, ServerName = "evo01", ServerUser = "sa", ServerPass = "pw", CompanyDBName = "EvoCompany", EvoBranchID = 2 };

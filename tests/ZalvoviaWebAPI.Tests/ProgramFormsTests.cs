@@ -86,12 +86,12 @@ namespace ZalvoviaWebAPI.Tests
             Ui.Get<ComboBox>(form, "cboZalvoviaClient").SelectedIndex = clients.FindIndex(c => c.ZalvoviaClientID == EnumZalvoviaClient.InvoicingApp);
             Assert.Equal(new[] { "Please select a valid Pastel Company folder." }, Ui.Run(() => Ui.Click(form, "btnAccept")));
             Ui.Type(form, "txtPastelPath", @"/data/pastel/INV1\");
-            Ui.Type(form, "txtCustPageSize", "50");
+            Ui.Type(form, "txtCustPageSize", "40000");
             Assert.Empty(Ui.Run(() => Ui.Click(form, "btnAccept")));
             Assert.True(form.ValidData);
 
             ZalvoviaDataSet saved = new ZalvoviaDataSetsTable().GetZalvoviaDataSetByCode("INV1");
-            Assert.Equal(new object[] { "Invoicing One", EnumZalvoviaClient.InvoicingApp, false, (int)EnumThirdPartyInterface.Pastel, @"/data/pastel/INV1\", 50, 100, 100 },
+            Assert.Equal(new object[] { "Invoicing One", EnumZalvoviaClient.InvoicingApp, false, (int)EnumThirdPartyInterface.Pastel, @"/data/pastel/INV1\", 40000, 100, 100 },
                 new object[] { saved.DataSetName, saved.ZalvoviaClientID, saved.UsesZalvovia, saved.ThirdPartyInterface, saved.PastelPath, saved.CustomersPageSize, saved.SuppliersPageSize, saved.ProspectPageSize });
             Assert.Equal(saved.ZalvoviaDataSetID, form.CurrentDataSet.ZalvoviaDataSetID);
 

@@ -798,10 +798,10 @@ namespace MelvaLin.Forms
                     break;
             }
 
-            CurrentDataSet.CustomersPageSize = Convert.ToInt16(this.txtCustPageSize.Text);
-            CurrentDataSet.SuppliersPageSize = Convert.ToInt16(this.txtSuppPageSize.Text);
+            CurrentDataSet.CustomersPageSize = Convert.ToInt32(this.txtCustPageSize.Text);
+            CurrentDataSet.SuppliersPageSize = Convert.ToInt32(this.txtSuppPageSize.Text);
             if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp)
-                CurrentDataSet.ProspectPageSize = Convert.ToInt16(this.txtProspPageSize.Text);
+                CurrentDataSet.ProspectPageSize = Convert.ToInt32(this.txtProspPageSize.Text);
             else
                 CurrentDataSet.ProspectPageSize = 100;
 

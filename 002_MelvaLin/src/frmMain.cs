@@ -119,13 +119,14 @@ namespace MelvaLin
                         if (lvi != null)
                         {
                             // Subitem 0 is the ID, so code, name and client description are at
-                            // indexes 1, 2 and 3.
+                            // indexes 1, 2 and 3; a row loaded without a known client has no 3 yet.
                             lvi.SubItems[1].Text = zalvoviaDataSet.DataSetCode;
                             lvi.SubItems[2].Text = zalvoviaDataSet.DataSetName;
 
                             ZalvoviaClient zalvoviaClient = _zalvoviaClients.Find(c => c.ZalvoviaClientID == zalvoviaDataSet.ZalvoviaClientID);
                             if (zalvoviaClient != null)
                             {
+                                if (lvi.SubItems.Count < 4) lvi.SubItems.Add("");
                                 lvi.SubItems[3].Text = zalvoviaClient.Description;
                             }
                         }
@@ -268,6 +269,7 @@ namespace MelvaLin
                             ZalvoviaClient zalvoviaClient = _zalvoviaClients.Find(c => c.ZalvoviaClientID == zalvoviaAPIUser.ZalvoviaClientID);
                             if (zalvoviaClient != null)
                             {
+                                if (lvi.SubItems.Count < 4) lvi.SubItems.Add("");
                                 lvi.SubItems[3].Text = zalvoviaClient.Description;
                             }
                         }

@@ -70,7 +70,10 @@ namespace ZalvoviaWebAPI.Tests
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !seen.Contains(f)).ToList())
+                List<Form> opened = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !seen.Contains(f)).ToList();
+                // A window that shows a message box while it loads is handed on after the box.
+                bool messageBox = opened.Any(f => f.GetType().Name == "MessageBoxForm");
+                foreach (Form f in opened.Where(f => !messageBox || f.GetType().Name == "MessageBoxForm"))
                 {
                     seen.Add(f);
                     if (f.GetType().Name == "MessageBoxForm")

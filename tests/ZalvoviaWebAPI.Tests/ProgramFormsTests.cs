@@ -150,6 +150,28 @@ namespace ZalvoviaWebAPI.Tests
         }
 
         [Fact]
+        public void Edit_GivesARowListedWithoutAKnownClientTheChosenClient()
+        {
+            Settings.NewDatabase();
+            SaveDataSet("ODD", (EnumZalvoviaClient)9);
+            SaveUser("Odd", "dev-odd", (EnumZalvoviaClient)9);
+            frmMain main = Ui.Open(new frmMain());
+            Assert.Equal(new[] { "ODD|ODD name" }, Rows(main, "lvwDataSets"));
+
+            Select(main, "lvwDataSets", 0);
+            Ui.Run(() => Ui.Click(main, "btnEditDataset"), f =>
+            {
+                Ui.Get<ComboBox>(f, "cboZalvoviaClient").SelectedIndex = ((frmAddZalvoviaDataSet)f).ZalvoviaClients.FindIndex(c => c.ZalvoviaClientID == EnumZalvoviaClient.InvoicingApp);
+                Ui.Click(f, "btnAccept");
+            });
+            Select(main, "lvwUsers", 0);
+            Ui.Run(() => Ui.Click(main, "btnEditUser"), FillUser("Odd", "dev-odd", EnumZalvoviaClient.InvoicingApp));
+            Assert.Equal(new[] { "ODD|ODD name|Zalvovia Invoicing App" }, Rows(main, "lvwDataSets"));
+            Assert.Equal(new[] { "Odd|Jones|Zalvovia Invoicing App" }, Rows(main, "lvwUsers"));
+            main.Close();
+        }
+
+        [Fact]
         public void ApiUser_IsDeletedWithItsDataSetLinks()
         {
             Settings.NewDatabase();

@@ -52,7 +52,7 @@ namespace ZalvoviaWebAPI.Tests
         public void ZalvoviaDatabase_IsChosenFromTheServersList_AndSavedWithEncryptedCredentials()
         {
             frmAddZalvoviaDataSet form = NewDataSet("PROP1", EnumZalvoviaClient.PropertyApp);
-            List<string> refused = Login(form, "txtServerName", "txtUsername", "txtPassword", "cboDatabase", "wrong");
+            List<string> refused = Login(form, "txtServerName", "txtUsername", "txtPassword", "cboDatabase", SqlServerFixture.Password.ToUpper());
             Assert.StartsWith("Error Connecting to Microsoft SQL Server: Login failed for user 'sa'.", Assert.Single(refused));
             Assert.Empty(Ui.Items(form, "cboDatabase"));
 

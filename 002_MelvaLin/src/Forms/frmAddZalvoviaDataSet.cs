@@ -119,9 +119,10 @@ namespace MelvaLin.Forms
 
         private void txtPassword_TextChanged(object sender, EventArgs e)
         {
-            if (!_formLoading && _zalvoviaClient.HasZalvoviaDB && txtPassword.Text.Trim().ToLower() != _password.Trim().ToLower())
+            // The password is kept as typed: case and spaces are part of it.
+            if (!_formLoading && _zalvoviaClient.HasZalvoviaDB && txtPassword.Text != _password)
             {
-                _password = txtPassword.Text.Trim();
+                _password = txtPassword.Text;
                 cboDatabase.Items.Clear();
                 _databaseName = "";
             }

@@ -100,10 +100,11 @@ namespace MelvaLin.Forms
         {
             if (_formLoading == false)
             {
-                // Passwords are compared case-sensitively, unlike the server and user names.
-                if (txtEvoCompanyPassword.Text.Trim() != _evoCompanyPassword.Trim())
+                // Passwords are kept as typed (case and spaces count), unlike the server and user
+                // names.
+                if (txtEvoCompanyPassword.Text != _evoCompanyPassword)
                 {
-                    _evoCompanyPassword = txtEvoCompanyPassword.Text.Trim();
+                    _evoCompanyPassword = txtEvoCompanyPassword.Text;
                     cboEvoCompanyDatabase.Items.Clear();
                     _evoCompanyDatabase = "";
                     ResetEvoBranchList();
@@ -199,9 +200,9 @@ namespace MelvaLin.Forms
         {
             if (_formLoading == false)
             {
-                if (txtEvoCommonPassword.Text.Trim() != _evoCommonPassword.Trim())
+                if (txtEvoCommonPassword.Text != _evoCommonPassword)
                 {
-                    _evoCommonPassword = txtEvoCommonPassword.Text.Trim();
+                    _evoCommonPassword = txtEvoCommonPassword.Text;
                     cboEvoCommonDatabase.Items.Clear();
                     _evoCommonDatabase = "";
                 }

@@ -96,9 +96,10 @@ namespace MelvaLin.Forms
         {
             if (!_formLoading)
             {
-                if (txtXeroPassword.Text.Trim().ToLower() != _password.Trim().ToLower())
+                // The password is kept as typed: case and spaces are part of it.
+                if (txtXeroPassword.Text != _password)
                 {
-                    _password = txtXeroPassword.Text.Trim();
+                    _password = txtXeroPassword.Text;
                     cboXeroCacheDatabase.Items.Clear();
                     _databaseName = "";
                     txtXeroAPIClientID.Text = "";

@@ -97,12 +97,18 @@ namespace ZalvoviaWebAPI.Tests
                 Ui.Choose(f, "cboEvoCommonDatabase", "ZalvoviaApp");
                 Ui.Click(f, "btnAccept");
             });
-            Assert.Equal(new[] { "EvoCompany,XeroCache,ZalvoviaApp", "Global Branch,CPT - Cape Town,HO - Head Office" }, seen);
+            Assert.Equal(new[] { "EvoCompany,XeroCache,ZalvoviaApp", "Global Branch,CPT - Cape Town,HO - Head Office,JHB - " }, seen);
             Assert.Empty(Ui.Run(() => Ui.Click(form, "btnAccept")));
 
             EvoConnInfo saved = new EvoConnInfoTable().GetByZalvoviaDataSetID(form.CurrentDataSet.ZalvoviaDataSetID);
             Assert.Equal(new object[] { _server.Server, "sa", "EvoCompany", 2, false, "ZalvoviaApp", SqlServerFixture.Password },
                 new object[] { saved.ServerName, saved.ServerUser, saved.CompanyDBName, saved.EvoBranchID, saved.UseDefaultEvoCommon, saved.CommonDBName, saved.CommonServerPass });
+
+            // A branch without a description.
+            frmEvoConnInfo evo = Ui.Open(new frmEvoConnInfo { CurrentEvoConnInfo = saved });
+            Ui.Choose(evo, "cboEvoBranchContext", "JHB - ");
+            Ui.Click(evo, "btnAccept");
+            Assert.Equal(4, saved.EvoBranchID);
         }
 
         /// <summary>Fills frmXeroConnInfo and picks the organisation; returns what its lists showed.</summary>

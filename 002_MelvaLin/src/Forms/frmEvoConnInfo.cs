@@ -567,7 +567,7 @@ namespace MelvaLin.Forms
         /// </summary>
         private int GetSelectedEvoBranchID()
         {
-            string evoBranchStr = cboEvoBranchContext.Text.Trim();
+            string evoBranchStr = cboEvoBranchContext.Text;
             EvoBranch evoBranch = null;
             string evoBranchCode = "";
             int evoBranchID = 0;

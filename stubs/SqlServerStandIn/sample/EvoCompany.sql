@@ -9,4 +9,5 @@ GO
 INSERT INTO _etblBranch (idBranch, cBranchCode, cBranchDescription, bBranchActive) VALUES (1, 'HO', 'Head Office', 1);
 INSERT INTO _etblBranch (idBranch, cBranchCode, cBranchDescription, bBranchActive) VALUES (2, 'CPT', 'Cape Town', 1);
 INSERT INTO _etblBranch (idBranch, cBranchCode, cBranchDescription, bBranchActive) VALUES (3, 'DBN', 'Durban', 0);
+INSERT INTO _etblBranch (idBranch, cBranchCode, cBranchDescription, bBranchActive) VALUES (4, 'JHB', '', 1);
 GO

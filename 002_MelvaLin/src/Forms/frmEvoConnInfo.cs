@@ -479,9 +479,8 @@ namespace MelvaLin.Forms
         }
         /// <summary>
         /// ResetEvoBranchList runs first, so "Global Branch" is always item 0 and item n + 1
-        /// matches _evoBranches[n]. Only branches marked active are listed. A failure is written
-        /// only to the console, which leaves the list with "Global Branch" plus any rows added
-        /// before the error.
+        /// matches _evoBranches[n]. Only branches marked active are listed. A failure is shown to
+        /// the user and leaves the list with "Global Branch" plus any rows added before the error.
         /// </summary>
         private void LoadEvoCompanyBranchList()
         {
@@ -524,7 +523,7 @@ namespace MelvaLin.Forms
                 }
                 catch (Exception excptn)
                 {
-                    Console.WriteLine("Error Loading Evolution Branch List: " + excptn.Message);
+                    MessageBox.Show("Error Loading Evolution Branch List: " + excptn.Message, "Zalvovia Web API Config", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 finally
                 {

@@ -144,6 +144,15 @@ namespace ZalvoviaWebAPI.Tests
             Assert.Equal(new[] { _server.Server, "XeroCache", "XERO-CLIENT-1", "7a1d0c52-0002", "Zalvovia Holdings" },
                 new[] { saved.ServerName, saved.DatabaseName, saved.XeroAPIClientID, saved.XeroTenantID, saved.XeroTenantName });
             Assert.Equal((int)EnumThirdPartyInterface.Xero, new ZalvoviaDataSetsTable().GetZalvoviaDataSetByCode("TKT1").ThirdPartyInterface);
+
+            // An organisation the cache no longer lists gives way to the first one, which is shown.
+            saved.XeroTenantID = "7a1d0c52-0009";
+            Ui.Click(Ui.Open(new frmXeroConnInfo { CurrentXeroConnInfo = saved }), "btnAccept");
+            Assert.Equal(new[] { "7a1d0c52-0001", "Zalvovia Demo Company" }, new[] { saved.XeroTenantID, saved.XeroTenantName });
+            frmXeroConnInfo xero = Ui.Open(new frmXeroConnInfo { CurrentXeroConnInfo = saved });
+            Ui.Type(xero, "txtXeroPassword", SqlServerFixture.Password.ToUpper());
+            Assert.StartsWith("Invalid Xero Cache Database Settings.", Assert.Single(Ui.Run(() => Ui.Click(xero, "btnAccept"))));
+            xero.Close();
         }
 
         [Fact]

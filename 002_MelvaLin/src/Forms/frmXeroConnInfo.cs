@@ -529,7 +529,11 @@ namespace MelvaLin.Forms
             {
                 if (!orgSelected)
                 {
+                    // The organization shown is the one kept, also while loading, when the
+                    // SelectedIndexChanged handler does nothing.
                     cboTenants.SelectedIndex = 0;
+                    _xeroTenantID = ((XeroTenantModel)_tenantModels[0]).XeroTenantID;
+                    _xeroTenantName = ((XeroTenantModel)_tenantModels[0]).TenantName;
                 }
                 else
                 {

@@ -165,8 +165,7 @@ namespace MelvaLin.Forms
             {
                 String pastelPath = GetPathFromDialog("Select Pastel Company Folder");
                 if (pastelPath.Length > 0)
-                    pastelPath = pastelPath.TrimEnd(new char[] { '\\' }) + "\\";
-                this.txtPastelPath.Text = pastelPath;
+                    this.txtPastelPath.Text = pastelPath.TrimEnd(new char[] { '\\' }) + "\\";
             }
         }
 
@@ -176,8 +175,7 @@ namespace MelvaLin.Forms
             {
                 String corrPath = GetPathFromDialog("Select Zalvovia Relations Correspondence Folder");
                 if (corrPath.Length > 0)
-                    corrPath = corrPath.TrimEnd(new char[] { '\\' }) + "\\";
-                this.txtCorrPath.Text = corrPath;
+                    this.txtCorrPath.Text = corrPath.TrimEnd(new char[] { '\\' }) + "\\";
             }
         }
 

@@ -319,12 +319,14 @@ namespace MelvaLin.Forms
 
         private string GetPathFromDialog(string title)
         {
-            FolderBrowserDialog dlg = new FolderBrowserDialog();
-            dlg.Description = title;
-            // The dialog result is not read. If nothing is chosen, the new dialog's SelectedPath
-            // stays empty, so callers receive "".
-            dlg.ShowDialog();
-            return dlg.SelectedPath;
+            using (FolderBrowserDialog dlg = new FolderBrowserDialog())
+            {
+                dlg.Description = title;
+                // The dialog result is not read. If nothing is chosen, the new dialog's SelectedPath
+                // stays empty, so callers receive "" and keep the path they had.
+                dlg.ShowDialog();
+                return dlg.SelectedPath;
+            }
         }
 
         /// <summary>

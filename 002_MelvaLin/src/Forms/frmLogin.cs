@@ -49,18 +49,20 @@ namespace MelvaLin.Forms
 
         private void btnFindSettingsDBPath_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog saveFolderDialog = new FolderBrowserDialog();
-            if (DialogResult.OK == saveFolderDialog.ShowDialog())
+            using (FolderBrowserDialog saveFolderDialog = new FolderBrowserDialog())
             {
-                // Trimming and then appending guarantees exactly one trailing backslash, so
-                // "C:\Data" and "C:\Data\" both become "C:\Data\".
-                txtSettingsDBPath.Text = saveFolderDialog.SelectedPath.TrimEnd('\\') + '\\';
-            }
-            else
-            {
-                // Cancelling clears the path, so creating the database then shows the
-                // select-directory prompt.
-                txtSettingsDBPath.Text = "";
+                if (DialogResult.OK == saveFolderDialog.ShowDialog())
+                {
+                    // Trimming and then appending guarantees exactly one trailing backslash, so
+                    // "C:\Data" and "C:\Data\" both become "C:\Data\".
+                    txtSettingsDBPath.Text = saveFolderDialog.SelectedPath.TrimEnd('\\') + '\\';
+                }
+                else
+                {
+                    // Cancelling clears the path, so creating the database then shows the
+                    // select-directory prompt.
+                    txtSettingsDBPath.Text = "";
+                }
             }
         }
 

@@ -576,6 +576,9 @@ namespace MelvaLin.Forms
                 // This clears the connection fields and the database list. The stored values are
                 // restored just below.
                 ChangeZalvoviaControlsState();
+                // ResetForm laid out the form for client 0, so it is laid out again for this
+                // client. This clears txtCorrPath, so the stored path is assigned below.
+                ChangeCorrespondenceControlStatus();
                 if (_zalvoviaClient.HasZalvoviaDB)
                 {
                     _serverName = CurrentDataSet.ServerName;
@@ -626,9 +629,6 @@ namespace MelvaLin.Forms
                     
                     if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp)
                     {
-                        // This is called again because ResetForm laid out the form for client 0.
-                        // It clears txtCorrPath, so the stored path is assigned after it.
-                        ChangeCorrespondenceControlStatus();
                         this.txtCorrPath.Text = CurrentDataSet.CorrespondencePath;
                     }
                 
@@ -664,11 +664,11 @@ namespace MelvaLin.Forms
 
                 this.txtCustPageSize.Text = Convert.ToString(CurrentDataSet.CustomersPageSize);
                 this.txtSuppPageSize.Text = Convert.ToString(CurrentDataSet.SuppliersPageSize);
+                // This enables the box for this client only and resets the text to "100", so the
+                // stored value must be assigned after it.
+                ChangeProspectPageSizeStatus();
                 if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.RelationsApp)
                 {
-                    // This resets the text to "100", so the stored value must be assigned after
-                    // it.
-                    ChangeProspectPageSizeStatus();
                     this.txtProspPageSize.Text = Convert.ToString(CurrentDataSet.ProspectPageSize);
                 }
             }

@@ -12,8 +12,8 @@ namespace DalteLix.Classes
     public class DatabaseUpdater
     {
         /// <summary>
-        /// Highest layout version this code knows. It must match the last upgrade block and the
-        /// number written by UpdateDBVersion, or up-to-date databases get upgraded again.
+        /// Highest layout version this code knows, and the one an upgraded database is stamped with.
+        /// It must match the last upgrade block, or up-to-date databases get upgraded again.
         /// </summary>
         private const int _latestDBVersion = 8;
         private readonly SettingsDBManager _dbManager;
@@ -271,7 +271,7 @@ namespace DalteLix.Classes
             defaultCmd.ExecuteNonQuery();
         }
 
-        private void UpdateZalvoviaDataSetsV7()
+        private void CreateXeroConnInfoTableV7()
         {
             string createZalvoviaDataSetsXeroConnInfoTableV7Sql = "CREATE TABLE ZalvoviaDataSetsXeroConnInfo (XeroConnInfoID INTEGER PRIMARY KEY AUTOINCREMENT, ZalvoviaDataSetID INTEGER NOT NULL, ServerName TEXT NOT NULL, ServerUser TEXT NOT NULL, ServerPass TEXT NOT NULL,DatabaseName TEXT NOT NULL, XeroAPIClientID TEXT NOT NULL, XeroTenantID TEXT NOT NULL, XeroTenantName TEXT NOT NULL)";
             SQLiteCommand createZalvoviaDataSetsXeroConnInfoTableV7Cmd = new SQLiteCommand(createZalvoviaDataSetsXeroConnInfoTableV7Sql, _conn);
@@ -281,7 +281,7 @@ namespace DalteLix.Classes
         /// <summary>
         /// Adds a row to ZalvoviaClients, so it needs the V3 table to exist already.
         /// </summary>
-        private void UpdateZalvoviaDataSetsV8()
+        private void UpdateZalvoviaClientsTableV8()
         {
             string insertZalvoviaClientSql = "INSERT INTO ZalvoviaClients (ZalvoviaClientID, Description, AuthID, AuthSecret, HasZalvoviaDB) VALUES (@zalvoviaClientID, @description, @authID, @authSecret, @hasZalvoviaDB);";
 
@@ -359,18 +359,18 @@ namespace DalteLix.Classes
 
                         if (dbVersion < 7)
                         {
-                            UpdateZalvoviaDataSetsV7();
+                            CreateXeroConnInfoTableV7();
                         }
 
                         if (dbVersion < 8)
                         {
-                            UpdateZalvoviaDataSetsV8();
+                            UpdateZalvoviaClientsTableV8();
                         }
 
                         // The version is written only after every step has succeeded. The steps share
                         // no transaction, so a failure partway through leaves partial changes on a
                         // database still marked with its old version.
-                        UpdateDBVersion(8);
+                        UpdateDBVersion(_latestDBVersion);
                     }
 
                     _conn.Close();

@@ -40,9 +40,8 @@ namespace MelvaLin.Forms
             // The existing database is upgraded before the controls are enabled for login.
             if (txtSettingsDBPath.Text.Length > 0) 
             {
-                bool keepConnectionsOpened = false;
                 DatabaseUpdater autoDBUpdater = new DatabaseUpdater(_dbManager);
-                autoDBUpdater.UpdateDatabase(keepConnectionsOpened);
+                autoDBUpdater.UpdateDatabase(newDatabase: false);
             }
             AdjustFormControls();
         }

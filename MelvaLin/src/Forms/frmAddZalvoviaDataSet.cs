@@ -277,13 +277,13 @@ namespace MelvaLin.Forms
 
         private void ChangePastelControlStatus()
         {
-            // Indexes follow the designer item order: 0 Pastel, 1 Evolution, 2 Xero.
-            bool enabled = (cboTPInterface.SelectedIndex == 0);
+            // Indexes follow the designer item order, which is that of EnumThirdPartyInterface.
+            bool enabled = (cboTPInterface.SelectedIndex == (int)EnumThirdPartyInterface.Pastel);
             lblPastelPath.Visible = enabled;
             txtPastelPath.Visible = enabled;
             btnFindPastelPath.Visible = enabled;
             btnSetupEvoConnInfo.Visible = !enabled;
-            btnSetupXeroConnInfo.Visible = (cboTPInterface.SelectedIndex == 2);
+            btnSetupXeroConnInfo.Visible = (cboTPInterface.SelectedIndex == (int)EnumThirdPartyInterface.Xero);
             btnSetupEvoConnInfo.Enabled = AllowEditEvoConnInfo();
             btnSetupXeroConnInfo.Enabled = AllowEditXeroConnInfo();
             // This always clears the Pastel path, so a stored path has to be assigned after this
@@ -351,10 +351,10 @@ namespace MelvaLin.Forms
             {
                 switch (cboTPInterface.SelectedIndex)
                 {
-                    case 0:
+                    case (int)EnumThirdPartyInterface.Pastel:
                         isValid = ValidatePastelPath();
                         break;
-                    case 1:
+                    case (int)EnumThirdPartyInterface.Evolution:
                         // The Evolution settings are checked only when their dialog is editable.
                         // Otherwise nothing is checked here, and SaveEvoConnInfo deletes the row.
                         if (AllowEditEvoConnInfo())
@@ -364,7 +364,7 @@ namespace MelvaLin.Forms
                                 isValid = ValidateEvoConnCommonInfo();
                         }
                         break;
-                    case 2:
+                    case (int)EnumThirdPartyInterface.Xero:
                         if (AllowEditXeroConnInfo())
                             isValid = ValidateXeroConnInfo();
                         break;
@@ -641,10 +641,10 @@ namespace MelvaLin.Forms
 
                 switch (CurrentDataSet.ThirdPartyInterface)
                 {
-                    case 0: //Pastel                        
+                    case (int)EnumThirdPartyInterface.Pastel:
                         this.txtPastelPath.Text = CurrentDataSet.PastelPath;
                         break;
-                    case 1: //Evo
+                    case (int)EnumThirdPartyInterface.Evolution:
                         if (AllowEditEvoConnInfo())
                         {
                             EvoConnInfoTable evoConnInfoTable = new EvoConnInfoTable();
@@ -653,7 +653,7 @@ namespace MelvaLin.Forms
                             _evoConnInfo = evoConnInfoTable.GetByZalvoviaDataSetID(CurrentDataSet.ZalvoviaDataSetID);      
                         }
                         break;
-                    case 2: //Xero
+                    case (int)EnumThirdPartyInterface.Xero:
                         if (AllowEditXeroConnInfo())
                         {
                             XeroConnInfoTable xeroConnInfoTable = new XeroConnInfoTable();
@@ -733,7 +733,7 @@ namespace MelvaLin.Forms
         private bool AllowEditEvoConnInfo()
         {
             bool allow = false;
-            if (cboTPInterface.SelectedIndex == 1)
+            if (cboTPInterface.SelectedIndex == (int)EnumThirdPartyInterface.Evolution)
             {
                 if (_zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.TicketSystem)
                     allow = true;
@@ -746,7 +746,7 @@ namespace MelvaLin.Forms
         private bool AllowEditXeroConnInfo()
         {
             bool allow = false;
-            if (cboTPInterface.SelectedIndex == 2)
+            if (cboTPInterface.SelectedIndex == (int)EnumThirdPartyInterface.Xero)
                 allow = _zalvoviaClient.ZalvoviaClientID == EnumZalvoviaClient.TicketSystem;
             return allow;
         }
@@ -783,18 +783,18 @@ namespace MelvaLin.Forms
 
             switch (cboTPInterface.SelectedIndex)
             {
-                case 0:
-                    CurrentDataSet.ThirdPartyInterface = 0;
+                case (int)EnumThirdPartyInterface.Pastel:
+                    CurrentDataSet.ThirdPartyInterface = (int)EnumThirdPartyInterface.Pastel;
                     // The Pastel path gets the same single-backslash form. Evolution and Xero
                     // store an empty path.
                     CurrentDataSet.PastelPath = this.txtPastelPath.Text.Trim().TrimEnd(new char[] { '\\' }) + "\\";
                     break;
-                case 1:
-                    CurrentDataSet.ThirdPartyInterface = 1;
+                case (int)EnumThirdPartyInterface.Evolution:
+                    CurrentDataSet.ThirdPartyInterface = (int)EnumThirdPartyInterface.Evolution;
                     CurrentDataSet.PastelPath = "";
                     break;
-                case 2:
-                    CurrentDataSet.ThirdPartyInterface = 2;
+                case (int)EnumThirdPartyInterface.Xero:
+                    CurrentDataSet.ThirdPartyInterface = (int)EnumThirdPartyInterface.Xero;
                     CurrentDataSet.PastelPath = "";
                     break;
             }

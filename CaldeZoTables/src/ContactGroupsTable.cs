@@ -51,7 +51,7 @@ namespace CaldeZo.Tables
             parameter = new Parameter("contactGroupStatus", (int)xeroContactGroupModel.GroupStatus, SqlDbType.Int);
             parameters.Add(parameter);
 
-            parameter = new Parameter("contactGroupName", (string)xeroContactGroupModel.GroupName, SqlDbType.VarChar);
+            parameter = new Parameter("contactGroupName", xeroContactGroupModel.GroupName, SqlDbType.VarChar);
             parameters.Add(parameter);
             return parameters;
         }

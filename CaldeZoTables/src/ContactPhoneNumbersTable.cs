@@ -43,13 +43,13 @@ namespace CaldeZo.Tables
             parameter = new Parameter("phoneNumType", (int)xeroContactPhoneModel.PhoneNumberType, SqlDbType.Int);
             parameters.Add(parameter);
 
-            parameter = new Parameter("areaCode", (string)xeroContactPhoneModel.AreaCode, SqlDbType.VarChar);
+            parameter = new Parameter("areaCode", xeroContactPhoneModel.AreaCode, SqlDbType.VarChar);
             parameters.Add(parameter);
 
-            parameter = new Parameter("countryCode", (string)xeroContactPhoneModel.CountryCode, SqlDbType.VarChar);
+            parameter = new Parameter("countryCode", xeroContactPhoneModel.CountryCode, SqlDbType.VarChar);
             parameters.Add(parameter);
 
-            parameter = new Parameter("phoneNumber", (string)xeroContactPhoneModel.PhoneNumber, SqlDbType.VarChar);
+            parameter = new Parameter("phoneNumber", xeroContactPhoneModel.PhoneNumber, SqlDbType.VarChar);
             parameters.Add(parameter);
 
             // A zero ID means the record has not been stored yet, so the key parameter is left out

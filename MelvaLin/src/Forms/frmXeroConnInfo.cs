@@ -259,9 +259,7 @@ namespace MelvaLin.Forms
         /* Data Functions                   ****************************************************************/
         private bool ValidServerInfo(bool checkDatabase)
         {
-            bool result = false;
-
-            result = (_serverName.Length > 0 && _userName.Length > 0 && _password.Length > 0);
+            bool result = (_serverName.Length > 0 && _userName.Length > 0 && _password.Length > 0);
 
             if (result && checkDatabase)
             {
@@ -296,7 +294,6 @@ namespace MelvaLin.Forms
         private string GenerateXeroConnString(bool includeDatabase)
         {
             SqlConnectionStringBuilder sqlBuilder = new SqlConnectionStringBuilder();
-            string connString = "";
 
             sqlBuilder.DataSource = _serverName;
             sqlBuilder.PersistSecurityInfo = true;
@@ -311,9 +308,7 @@ namespace MelvaLin.Forms
                 }
             }
 
-            connString = sqlBuilder.ConnectionString;
-
-            return connString;
+            return sqlBuilder.ConnectionString;
         }
 
         /// <summary>

@@ -55,13 +55,13 @@ namespace DalteLix.Classes
 
             //Encrypt the string and store it in a byte array.
             using (var encryptor = _Provider.CreateEncryptor(_Provider.Key, _Provider.IV))
-            using (var encryptTarget2 = new CryptoStream(encryptTarget, encryptor, CryptoStreamMode.Write))
-            using (var sw = new StreamWriter(encryptTarget2) { AutoFlush = true })
+            using (var cryptoStream = new CryptoStream(encryptTarget, encryptor, CryptoStreamMode.Write))
+            using (var sw = new StreamWriter(cryptoStream) { AutoFlush = true })
             {
                 sw.Write(valueToEncrypt);
                 // Writes the final padded block. Without this, ToArray would miss the last block
                 // and the result could not be decrypted.
-                encryptTarget2.FlushFinalBlock();
+                cryptoStream.FlushFinalBlock();
                 encryptedBytes = encryptTarget.ToArray();
             }
 
@@ -90,14 +90,14 @@ namespace DalteLix.Classes
             // Input that decodes to fewer than 16 bytes throws here instead of returning "fail".
             Array.Copy(full, 0, iv, 0, 16);
 
-            //Contact is the remaining bytes
-            byte[] contact = new byte[full.Length - iv.Length];
-            Array.Copy(full, iv.Length, contact, 0, contact.Length);
+            //The encrypted text is the remaining bytes
+            byte[] encryptedBytes = new byte[full.Length - iv.Length];
+            Array.Copy(full, iv.Length, encryptedBytes, 0, encryptedBytes.Length);
 
             try
             {
                 using (var decryptor = _Provider.CreateDecryptor(Key, iv))
-                using (var sr = new StreamReader(new CryptoStream(new MemoryStream(contact), decryptor, CryptoStreamMode.Read)))
+                using (var sr = new StreamReader(new CryptoStream(new MemoryStream(encryptedBytes), decryptor, CryptoStreamMode.Read)))
                 {
                     // Only padding or key errors raised while reading, or again while the stream
                     // closes, become the string "fail"; a bad base64 string throws earlier, in

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ZalvoviaWebAPI.Tests
 {
-    /// <summary>Jobs 17 to 23: each Xero cache table through its interface, on the stand-in's cache database.</summary>
+    /// <summary>Each Xero cache table through its interface, on the stand-in's cache database.</summary>
     [Collection("SQL Server")]
     public class CaldeZoTablesTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ZalvoviaWebAPI.Tests
 {
-    /// <summary>Jobs 4, 5 and 10 to 13: the main window, Pastel data sets and the API users.</summary>
+    /// <summary>The main window, Pastel data sets and the API users.</summary>
     public class ProgramFormsTests
     {
         private static ZalvoviaDataSet SaveDataSet(string code, EnumZalvoviaClient client)

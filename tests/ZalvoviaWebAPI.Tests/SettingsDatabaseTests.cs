@@ -12,7 +12,7 @@ using Xunit;
 
 namespace ZalvoviaWebAPI.Tests
 {
-    /// <summary>Jobs 1 to 3, 15 and 16: the settings database, the login and the Web API's lookups.</summary>
+    /// <summary>The settings database, the login and the Web API's lookups.</summary>
     public class SettingsDatabaseTests
     {
         private static void StoreSettingsPath(string path)

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ZalvoviaWebAPI.Tests
 {
-    /// <summary>Jobs 6 to 9: data sets whose settings come from SQL Server (the stand-in).</summary>
+    /// <summary>Data sets whose settings come from SQL Server (the stand-in).</summary>
     [Collection("SQL Server")]
     public class SqlServerFormsTests
     {

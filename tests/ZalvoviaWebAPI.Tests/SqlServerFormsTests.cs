@@ -34,11 +34,11 @@ namespace ZalvoviaWebAPI.Tests
         }
 
         /// <summary>Types a login into three boxes and clicks the database list, as a user does.</summary>
-        private List<string> Login(Form form, string server, string user, string password, string databaseList, string password2 = null)
+        private List<string> Login(Form form, string serverBox, string userBox, string passwordBox, string databaseList, string typedPassword = null)
         {
-            Ui.Type(form, server, _server.Server);
-            Ui.Type(form, user, SqlServerFixture.User);
-            Ui.Type(form, password, password2 ?? SqlServerFixture.Password);
+            Ui.Type(form, serverBox, _server.Server);
+            Ui.Type(form, userBox, SqlServerFixture.User);
+            Ui.Type(form, passwordBox, typedPassword ?? SqlServerFixture.Password);
             return Ui.Run(() => Ui.ClickOn(form, databaseList));
         }
 

@@ -150,9 +150,9 @@ namespace MelvaLin
             {
                 int zalvoviaDataSetID = Convert.ToInt32(lvwDataSets.SelectedItems[0].Text);
                 // Subitem 1 is the Code column, so the confirmation names the dataset by its code.
-                string strDatasetName = lvwDataSets.SelectedItems[0].SubItems[1].Text;
+                string strDatasetCode = lvwDataSets.SelectedItems[0].SubItems[1].Text;
 
-                if (MessageBox.Show($"Are you sure you want to delete Zalvovia Dataset '{strDatasetName}'?",
+                if (MessageBox.Show($"Are you sure you want to delete Zalvovia Dataset '{strDatasetCode}'?",
                                     "Zalvovia Web API Config",
                                     MessageBoxButtons.YesNo,
                                     MessageBoxIcon.Warning) == DialogResult.Yes)

@@ -398,7 +398,7 @@ namespace MelvaLin.Forms
         /// </summary>
         private void DisplayXeroConnInfo()
         {
-            bool connParsed = false;
+            bool isValidConn = false;
             bool databaseFound = false;
             int dbIndex = 0;
 
@@ -415,9 +415,9 @@ namespace MelvaLin.Forms
 
             if (ValidServerInfo(true))
             {
-                connParsed = LoadXeroDatabaseList();
+                isValidConn = LoadXeroDatabaseList();
 
-                if (connParsed)
+                if (isValidConn)
                 {
                     for (int index = 0; index < cboXeroCacheDatabase.Items.Count; index++)
                     {
@@ -442,16 +442,16 @@ namespace MelvaLin.Forms
                         // preselect the saved organization.
                         PopulateXeroTenants();
                     }
-                    else { connParsed = false; }
+                    else { isValidConn = false; }
                 }
 
-                if (!connParsed)
+                if (!isValidConn)
                 {
                     MessageBox.Show("The Dataset contains invalid Xero Local Cache Database Settings. Please enter a valid Server Name, Username and Password, and select the Xero Local Cache database again.", "Zalvovia Web API Config", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 
-            if (!connParsed)
+            if (!isValidConn)
             {
                 _serverName = "";
                 txtXeroServerName.Text = "";
